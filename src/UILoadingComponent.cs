@@ -1,0 +1,126 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UILoadingComponent : UIMaster
+{
+	public UITexture m_w1;
+	public UITexture m_w2;
+
+	private int _w;
+	private TweenPosition _t1;
+	private TweenPosition _t2;
+	private bool m_flag = true;
+
+	public void Init()
+	{
+		// Each curtain half is set to half the root width and to its full height.
+		m_w2.width = m_w1.width = _w = (int)UIRootScale_ZX.GetRootScaleSize().x / 2;
+		m_w1.height = m_w2.height = (int)UIRootScale_ZX.GetRootScaleSize().y;
+		// The halves start one half-width outside, offset vertically by -200 and 200, and each
+		// tween slides its half to y 0.
+		m_w1.transform.localPosition = new Vector3(m_w1.transform.localPosition.x - _w, -200);
+		m_w2.transform.localPosition = new Vector3(m_w2.transform.localPosition.x + _w, 200);
+	}
+
+	/// <summary>
+	/// m_flag true means the curtain is open: the first call closes it, and the next call reverses
+	/// the tweens to open it.
+	/// </summary>
+	public void SetCurtain()
+	{
+		if(m_flag)
+		{
+			CloseWindow();
+		}
+		else
+		{
+			OpenWindow();
+		}
+	}
+
+	void OpenWindow()
+	{
+		// This needs the tweens created by CloseWindow; calling it first throws on the null
+		// tweens.
+		_t1.PlayReverse();
+		_t2.PlayReverse();
+	}
+
+	void CloseWindow()
+	{
+		Show();
+		if (_t1 == null)
+		{
+			_t1 = TweenPosition.Begin(m_w1.gameObject, 1.2f, new Vector3(m_w1.transform.localPosition.x + _w, 0));
+			// Only the first tween reports completion; both run for 1.2 seconds, so it stands for
+			// the pair.
+			_t1.SetOnFinished(OnSetCurtainFinish);
+		}
+		else
+		{
+			_t1.PlayForward();
+		}
+
+
+		if (_t2 == null)
+		{
+			_t2 = TweenPosition.Begin(m_w2.gameObject, 1.2f, new Vector3(m_w2.transform.localPosition.x - _w, 0));
+		}
+		else
+		{
+			_t2.PlayForward();
+
+		}
+	}
+	/// <summary>
+	/// Runs after each forward and reverse play: the closing play clears the flag, and the opening
+	/// play sets it back and closes the panel.
+	/// </summary>
+	void OnSetCurtainFinish()
+	{
+		if(m_flag)
+		{
+			m_flag = false;
+		}
+		else
+		{
+			m_flag = true;
+			Close();
+		}
+
+	}
+
+	protected override void OnAwake ()
+	{
+		Init();
+	}
+
+	protected override IEnumerator OnStart ()
+	{
+		yield return true;
+	}
+	
+	protected override void OnShow (params object[] _args)
+	{
+		
+	}
+	
+	protected override void OnReShow ()
+	{
+	}
+	
+	protected override void OnUpdate ()
+	{
+		
+	}
+
+	protected override void OnBeginDestroy()
+	{
+
+	}
+	
+	protected override void OnClose (params object[] _args)
+	{
+	}
+}
