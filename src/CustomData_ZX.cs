@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 ///CustomData ZX
-public class CustomData_ZX
+namespace CustomData_ZX
 {
     /// <summary>
     /// The explicit values, not the order listed, identify each icon type.
