@@ -21,7 +21,7 @@ public static class Program
 			if (next == null)
 			{
 				next = new GameObject(part).transform;
-				next.parent = t;
+				next.SetParent(t, false);
 			}
 			t = next;
 		}

@@ -46,7 +46,7 @@ public static class Scene
 				if (next == null)
 				{
 					next = new GameObject(part).transform;
-					next.parent = t;
+					next.SetParent(t, false);
 				}
 				t = next;
 			}

@@ -31,10 +31,10 @@ public class UIButton : UIButtonColor
 {
     public List<EventDelegate> onClick = new List<EventDelegate>();
 
-    private string m_normalSprite;
-    private string m_hoverSprite;
-    private string m_pressedSprite;
-    private string m_disabledSprite;
+    [SerializeField] private string m_normalSprite;
+    [SerializeField] private string m_hoverSprite;
+    [SerializeField] private string m_pressedSprite;
+    [SerializeField] private string m_disabledSprite;
 
     public string normalSprite
     {

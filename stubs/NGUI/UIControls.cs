@@ -17,7 +17,7 @@ public class UIToggle : MonoBehaviour
 
 public class UIProgressBar : MonoBehaviour
 {
-    private float m_value = 1f;
+    [SerializeField] private float m_value = 1f;
 
     public float value
     {

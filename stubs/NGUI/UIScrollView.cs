@@ -40,9 +40,15 @@ public class UIScrollView : MonoBehaviour
         RestrictWithinBounds();
     }
 
-    // 0..1 along each axis: x 0 shows the left end, y 1 the top end. No scrollbars are kept.
+    // 0..1 along each axis: x 0 shows the left end, y 1 the top end, stopping a running spring.
+    // No scrollbars are kept.
     public void SetDragAmount(float x, float y, bool updateScrollbars)
     {
+        SpringPanel sp = GetComponent<SpringPanel>();
+        if (sp != null)
+        {
+            sp.enabled = false;
+        }
         Place(Mathf.Clamp01(x), Mathf.Clamp01(y));
     }
 

@@ -6,9 +6,9 @@ public class UIWidget : UIRect
 {
     public Color color = Color.white;
 
-    private int m_width = 100;
-    private int m_height = 100;
-    private bool m_autoResizeBoxCollider;
+    [SerializeField] private int m_width = 100;
+    [SerializeField] private int m_height = 100;
+    [SerializeField] private bool m_autoResizeBoxCollider;
 
     public int width
     {

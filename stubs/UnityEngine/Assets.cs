@@ -49,17 +49,8 @@ namespace UnityEngine
 			this.shader = shader;
 		}
 
-		public Material(Material source)
-		{
-			name = source.name;
-			shader = source.shader;
-			renderQueue = source.renderQueue;
-			mainTexture = source.mainTexture;
-		}
-
 		public Shader shader { get; set; }
 		public int renderQueue { get; set; }
-		public Texture mainTexture { get; set; }
 	}
 
 	public class Renderer : Component
@@ -81,7 +72,6 @@ namespace UnityEngine
 	public class BoxCollider : Collider
 	{
 		public Vector3 size = Vector3.one;
-		public Vector3 center;
 	}
 
 	public class Animation : Behaviour

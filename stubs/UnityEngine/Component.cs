@@ -44,11 +44,6 @@ namespace UnityEngine
 			return m_gameObject.GetComponent(type);
 		}
 
-		public Component GetComponent(string type)
-		{
-			return m_gameObject.GetComponent(type);
-		}
-
 		public T GetComponentInChildren<T>(bool includeInactive = false)
 		{
 			return m_gameObject.GetComponentInChildren<T>(includeInactive);
@@ -57,11 +52,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
 			return m_gameObject.GetComponentsInChildren<T>(includeInactive);
-		}
-
-		public T GetComponentInParent<T>()
-		{
-			return m_gameObject.GetComponentInParent<T>();
 		}
 
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)

@@ -154,18 +154,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_components)
-			{
-				if (c.GetType().Name == type && !c.m_destroyed)
-				{
-					return c;
-				}
-			}
-			return null;
-		}
-
 		public T GetComponentInChildren<T>(bool includeInactive = false)
 		{
 			T[] all = GetComponentsInChildren<T>(includeInactive);
@@ -196,19 +184,6 @@ namespace UnityEngine
 			{
 				child.gameObject.Collect(result, includeInactive);
 			}
-		}
-
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = m_transform; t != null; t = t.parent)
-			{
-				T c = t.gameObject.GetComponent<T>();
-				if (c != null)
-				{
-					return c;
-				}
-			}
-			return default(T);
 		}
 
 		/// <summary>Finds an active object by name, or by a path of names ending at it ("/" first: from a root).</summary>
@@ -277,11 +252,11 @@ namespace UnityEngine
 			{
 				child.gameObject.DestroyNow();
 			}
+			m_transform.AttachTo(null);
 			foreach (Component c in m_components.ToArray())
 			{
 				c.DestroyNow();
 			}
-			m_transform.AttachTo(null);
 			Host.s_objects.Remove(this);
 			base.DestroyNow();
 		}

@@ -21,10 +21,6 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction
-	{
-	}
-
 	/// <summary>A running coroutine: resumed by the host each frame once what it waits on has come.</summary>
 	public sealed class Coroutine : YieldInstruction
 	{
@@ -235,12 +231,6 @@ namespace UnityEngine
 		{
 			m_repeatRates[methodName] = repeatRate;
 			Invoke(methodName, time);
-		}
-
-		public void CancelInvoke()
-		{
-			m_invokes.Clear();
-			m_repeatRates.Clear();
 		}
 
 		public void CancelInvoke(string methodName)

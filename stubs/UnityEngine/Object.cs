@@ -18,11 +18,6 @@ namespace UnityEngine
 			set { m_Name = value; }
 		}
 
-		public int GetInstanceID()
-		{
-			return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-		}
-
 		static bool IsNull(Object o)
 		{
 			return (object)o == null || o.m_destroyed;
@@ -49,13 +44,12 @@ namespace UnityEngine
 
 		public override bool Equals(object other)
 		{
-			Object o = other as Object;
-			return (other == null || o != null) && this == o;
+			return ReferenceEquals(this, other) || (other == null && m_destroyed);
 		}
 
 		public override int GetHashCode()
 		{
-			return GetInstanceID();
+			return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 		}
 
 		public override string ToString()
@@ -72,11 +66,6 @@ namespace UnityEngine
 			return clone;
 		}
 
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			return (T)Instantiate((Object)original);
-		}
-
 		/// <summary>
 		/// Clones the whole hierarchy of a GameObject (or of a component's GameObject) with its components.
 		/// Serializable fields are copied, references into the cloned hierarchy point at the clones,
@@ -84,10 +73,6 @@ namespace UnityEngine
 		/// </summary>
 		public static Object Instantiate(Object original)
 		{
-			if (original is Material)
-			{
-				return new Material((Material)original);
-			}
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject root = CloneTree(source, null, map);

@@ -73,11 +73,6 @@ namespace UnityEngine
 			return m_children[index];
 		}
 
-		public int GetSiblingIndex()
-		{
-			return m_parent == null ? 0 : m_parent.m_children.IndexOf(this);
-		}
-
 		public IEnumerator GetEnumerator()
 		{
 			return m_children.ToArray().GetEnumerator();
@@ -110,18 +105,6 @@ namespace UnityEngine
 		public Transform FindChild(string path)
 		{
 			return Find(path);
-		}
-
-		public bool IsChildOf(Transform other)
-		{
-			for (Transform t = this; t != null; t = t.m_parent)
-			{
-				if (t == other)
-				{
-					return true;
-				}
-			}
-			return false;
 		}
 
 		public Vector3 localPosition
