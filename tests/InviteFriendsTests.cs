@@ -8,23 +8,21 @@ using Xunit;
 
 public class InviteFriendsTests : SceneTest
 {
+	readonly UIInviteFriendsComponent m_ui;
+
 	public InviteFriendsTests()
 	{
 		GameObject lib = Scene.Root("Atlases");
 		UILogicHelper.m_delegateGetAtlasByName = n => Scene.Add<UIAtlas>(lib, n);
-	}
-
-	static UIInviteFriendsComponent Build()
-	{
 		GameObject root = Scene.Root("InviteFriends");
 		root.SetActive(false);
-		UIInviteFriendsComponent ui = root.AddComponent<UIInviteFriendsComponent>();
-		ui.m_btnStart = Scene.Add<UIButton>(root, "Start");
-		ui.m_btnStr = Scene.Add<UILabel>(root, "Start/Label");
+		m_ui = root.AddComponent<UIInviteFriendsComponent>();
+		m_ui.m_btnStart = Scene.Add<UIButton>(root, "Start");
+		m_ui.m_btnStr = Scene.Add<UILabel>(root, "Start/Label");
 		for (int i = 0; i < 5; i++)
 		{
 			GameObject row = Scene.Child(root, "Item" + i);
-			UIInviteFriendsItem item = ui.m_items[i] = row.AddComponent<UIInviteFriendsItem>();
+			var item = m_ui.m_items[i] = row.AddComponent<UIInviteFriendsItem>();
 			Scene.Add<UISprite>(row, "Icon/icon");
 			Scene.Add<UISprite>(row, "Icon");
 			item.m_icon = Scene.Add<UIIconComponent>(row, "Icon");
@@ -40,58 +38,46 @@ public class InviteFriendsTests : SceneTest
 			}
 		}
 		root.SetActive(true);
-		return ui;
 	}
 
-	static CInviteFriends Friend(string name, byte job, params CInviteFriends.CFriendBuff[] buffs)
+	void Fill(params CInviteFriends.CFriendBuff[][] buffs)
 	{
-		return new CInviteFriends(Guid.NewGuid(), (uint)name.Length * 4, name, buffs, new IconData(1, (uint)job + 30, 2, EIconType.MONSTER), job);
+		m_ui.SetItemData(buffs.Select((b, i) => new CInviteFriends(Guid.NewGuid(), 10u + (uint)i, "F" + i, b, new IconData(1, 30u + (uint)i, 2, EIconType.MONSTER), (byte)(i % 4))).ToList());
 	}
 
-	static bool[] Lit(UIInviteFriendsComponent ui)
+	string Lit()
 	{
-		return ui.m_items.Select(i => i.m_highlight.gameObject.activeSelf).ToArray();
+		return string.Concat(m_ui.m_items.Select(i => i.m_highlight.gameObject.activeSelf ? 1 : 0));
 	}
 
 	[Fact]
 	public void ShowFillsRowsAndClicksHighlightOneAtMost()
 	{
-		UIInviteFriendsComponent ui = Build();
 		int started = 0;
-		ui.Show((EventDelegate.Callback)(() => started++), "Go", new List<string> { "Bonus", "Atk", "Def", "Hp" });
-		ui.SetItemData(new List<CInviteFriends>
-		{
-			Friend("Ann", 1, new CInviteFriends.CFriendBuff(0, 5), new CInviteFriends.CFriendBuff(2, 8)),
-			Friend("Bobby", 3),
-		});
+		m_ui.Show((EventDelegate.Callback)(() => started++), "Go", new List<string> { "Bonus", "Atk", "Def", "Hp" });
+		Fill(new[] { new CInviteFriends.CFriendBuff(0, 5), new CInviteFriends.CFriendBuff(2, 8) }, new CInviteFriends.CFriendBuff[0]);
 		Host.Frame();
-		Scene.Click(ui.m_btnStart.gameObject);
+		Scene.Click(m_ui.m_btnStart.gameObject);
 		Assert.Equal(1, started);
-		Assert.Equal(new[] { true, true, false, false, false }, ui.m_items.Select(i => i.gameObject.activeSelf));
-		UIInviteFriendsItem ann = ui.m_items[0], bob = ui.m_items[1];
-		Assert.Equal(new[] { "Go", "Ann", "Lv.12", "ui_role_fs", "icon_31", "Atk+5%", "Hp+8%", "ui_role_xd" }, new[] { ui.m_btnStr.text, ann.m_name.text, ann.m_lv.text, ann.m_job.spriteName, ann.m_icon.m_icon.spriteName, ann.m_buff[0].text, ann.m_buff[1].text, bob.m_job.spriteName });
-		Assert.Equal(new[] { true, true, false, false }, new[] { ann.m_buff[0], ann.m_buff[1], ann.m_buff[2], bob.m_buff[0] }.Select(b => b.gameObject.activeSelf));
+		UIInviteFriendsItem a = m_ui.m_items[0], b = m_ui.m_items[1];
+		Assert.Equal("Go|F0|Lv.10|ui_role_zs|icon_30|Atk+5%|Hp+8%|ui_role_fs", string.Join("|", m_ui.m_btnStr.text, a.m_name.text, a.m_lv.text, a.m_job.spriteName, a.m_icon.m_icon.spriteName, a.m_buff[0].text, a.m_buff[1].text, b.m_job.spriteName));
+		Assert.Equal(new[] { true, true, false, false, false }, m_ui.m_items.Select(i => i.gameObject.activeSelf));
+		Assert.Equal(new[] { true, true, false, false }, new[] { a.m_buff[0], a.m_buff[1], a.m_buff[2], b.m_buff[0] }.Select(l => l.gameObject.activeSelf));
 
-		Scene.Click(ann.m_listener.gameObject);
-		Assert.Equal(new[] { true, false, false, false, false }, Lit(ui));
-		Scene.Click(bob.m_listener.gameObject);
-		Assert.Equal(new[] { false, true, false, false, false }, Lit(ui));
-		Scene.Click(bob.m_listener.gameObject);
-		Assert.Equal(new bool[5], Lit(ui));
+		Scene.Click(a.m_listener.gameObject);
+		Assert.Equal("10000", Lit());
+		Scene.Click(b.m_listener.gameObject);
+		Assert.Equal("01000", Lit());
+		Scene.Click(b.m_listener.gameObject);
+		Assert.Equal("00000", Lit());
 	}
 
 	[Fact]
 	public void MoreFriendsThanSlotsFillOnlyTheFive()
 	{
-		UIInviteFriendsComponent ui = Build();
-		ui.Show((EventDelegate.Callback)(() => { }), "Go", new List<string> { "Bonus", "Atk" });
-		List<CInviteFriends> friends = new List<CInviteFriends>();
-		for (int i = 0; i < 7; i++)
-		{
-			friends.Add(Friend("F" + i, (byte)(i % 4)));
-		}
-		ui.SetItemData(friends);
-		Assert.All(ui.m_items, i => Assert.True(i.gameObject.activeSelf));
-		Assert.Equal(new[] { "F4", "ui_role_zs" }, new[] { ui.m_items[4].m_name.text, ui.m_items[4].m_job.spriteName });
+		m_ui.Show((EventDelegate.Callback)(() => { }), "Go", new List<string>());
+		Fill(Enumerable.Repeat(new CInviteFriends.CFriendBuff[0], 7).ToArray());
+		Assert.All(m_ui.m_items, i => Assert.True(i.gameObject.activeSelf));
+		Assert.Equal("F4|ui_role_zs", m_ui.m_items[4].m_name.text + "|" + m_ui.m_items[4].m_job.spriteName);
 	}
 }

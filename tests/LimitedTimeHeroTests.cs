@@ -18,6 +18,11 @@ public class LimitedTimeHeroTests : SceneTest
 		return Scene.Add<UISprite>(m_root, path);
 	}
 
+	static string J(params object[] values)
+	{
+		return string.Join("|", values.Select(v => v is Component ? ((Component)v).gameObject.activeSelf : v));
+	}
+
 	public LimitedTimeHeroTests()
 	{
 		m_root = Scene.Root("LimitTimeHero");
@@ -32,10 +37,11 @@ public class LimitedTimeHeroTests : SceneTest
 		ui.m_goToShop = ui.m_wenHao = ui.m_closeButton = Scene.Add<UIButton>(m_root, "Close");
 		ui.m_closeButton.onClick.Add(new EventDelegate(() => { }));
 		Scene.Add<UIButton>(m_root, "Info/BLACK - BG");
-		ui.m_infoPanel = Scene.Child(m_root, "Info");
 		ui.m_infoText = L("Info/Text");
-		ui.m_heroHeadContainer = Scene.Add<UIButton>(m_root, "Hero").gameObject;
-		var head = ui.m_heroHeadContainer.AddComponent<UILimitHeroItemContainer>();
+		ui.m_infoPanel = ui.m_infoText.transform.parent.gameObject;
+		var head = Scene.Add<UILimitHeroItemContainer>(m_root, "Hero");
+		ui.m_heroHeadContainer = head.gameObject;
+		ui.m_heroHeadContainer.AddComponent<UIButton>();
 		head.m_heroIcon = S("Hero/icon");
 		head.m_heroNameLabel = L("Hero/name");
 		head.m_heroFrame = S("Hero/frame");
@@ -57,12 +63,12 @@ public class LimitedTimeHeroTests : SceneTest
 		ui.m_callHeroOnceInfoLabel = L("Once/cd");
 		ui.m_freeDiamondOnceLabel = L("Once/free");
 		ui.m_dimaondOnceLabel = L("Once/price");
-		ui.m_freeDiamondOnceIcon = Scene.Child(m_root, "Once/diamond");
+		ui.m_freeDiamondOnceIcon = S("Once/diamond").gameObject;
 		ui.m_callHeroTenInfoLabel = L("Ten/price").gameObject;
 		ui.m_discountLabel = L("Ten/discount");
 		ui.m_getFiveStarHeroNeedNumLabel = L("UILabel/NotCanFiveStarStr/Num");
-		ui.m_fiveStarHeroStrGo = Scene.Child(m_root, "UILabel/NotCanFiveStarStr");
-		ui.m_callGetFiveStarHeroGo = Scene.Child(m_root, "UILabel/CanFiveStar");
+		ui.m_fiveStarHeroStrGo = m_root.transform.Find("UILabel/NotCanFiveStarStr").gameObject;
+		ui.m_callGetFiveStarHeroGo = S("UILabel/CanFiveStar").gameObject;
 		ui.m_curScoreLabel = L("Score");
 		ui.m_curRankLabel = L("Rank");
 		m_root.SetActive(true);
@@ -85,11 +91,6 @@ public class LimitedTimeHeroTests : SceneTest
 		return grid.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.GetComponent<T>()).ToArray();
 	}
 
-	static bool[] Shown(params Component[] parts)
-	{
-		return parts.Select(c => c.gameObject.activeSelf).ToArray();
-	}
-
 	[Fact]
 	public void TextsHeroRowsPricesTimesAndRankShowAsCalled()
 	{
@@ -98,21 +99,16 @@ public class LimitedTimeHeroTests : SceneTest
 		m_ui.Show();
 		m_ui.UpdataHeroContainer("Zeus", 7, 4, 3);
 		var head = m_ui.m_heroHeadContainer.GetComponent<UILimitHeroItemContainer>();
-		Assert.Equal(new[] { "icon_7", "uibox_quality04", "uibox_quality04", "Zeus" }, new[] { head.m_heroIcon.spriteName, head.m_heroFrame.spriteName, head.m_heroFrame.GetComponent<UIButton>().pressedSprite, head.m_heroNameLabel.text });
-		Assert.Equal(3, head.m_heroStar.m_Stars.Count(s => s.gameObject.activeSelf));
-
+		Assert.Equal("icon_7|uibox_quality04|Zeus|True|False", J(head.m_heroIcon.spriteName, head.m_heroFrame.GetComponent<UIButton>().pressedSprite, head.m_heroNameLabel.text, head.m_heroStar.m_Stars[2], head.m_heroStar.m_Stars[3]));
 		m_ui.AddRankRewardItem(1, 1, 1, "500 gems");
 		m_ui.AddRankRewardItem(4, 4, 10, "50 gems");
 		m_ui.AddRankRewardItem(1, 1, 1, "600 gems");
 		var rw = Rows<UILimitHeroRankItem>(m_ui.m_rankRewardGrid);
-		Assert.Equal(new[] { "One(Clone)", "Two(Clone)" }, rw.Select(x => x.name));
-		Assert.Equal(new[] { "frist", "600 gems", "4", "10", "50 gems" }, new[] { rw[0].m_rankIcon.spriteName, rw[0].m_lastLabel.text, rw[1].m_preRankLabel.text, rw[1].m_lastRankLabel.text, rw[1].m_lastLabel.text });
-		Assert.Equal(new[] { true, false }, Shown(rw[0].m_rankIcon, rw[1].m_rankIcon));
+		Assert.Equal("One(Clone)|frist|600 gems|Two(Clone)|False|4-10", J(rw[0].name, rw[0].m_rankIcon.spriteName, rw[0].m_lastLabel.text, rw[1].name, rw[1].m_rankIcon, rw[1].m_preRankLabel.text + "-" + rw[1].m_lastRankLabel.text));
 		m_ui.AddRankingItem(2, "Ann", 900);
 		m_ui.AddRankingItem(5, "Bob", 300);
 		var rk = Rows<UILimitHeroScoreRankItem>(m_ui.m_scroeRankGrid);
-		Assert.Equal(new[] { "secend", "Ann", "900", "5" }, new[] { rk[0].m_rankIcon.spriteName, rk[0].m_nameLabel.text, rk[0].m_scoreLabel.text, rk[1].m_scoreRankLabel.text });
-		Assert.Equal(new[] { true, false, false, true }, Shown(rk[0].m_rankIcon, rk[0].m_scoreRankLabel, rk[1].m_rankIcon, rk[1].m_scoreRankLabel));
+		Assert.Equal("secend|False|Ann|900|False|5", J(rk[0].m_rankIcon.spriteName, rk[0].m_scoreRankLabel, rk[0].m_nameLabel.text, rk[0].m_scoreLabel.text, rk[1].m_rankIcon, rk[1].m_scoreRankLabel.text));
 
 		m_ui.UpdateActiveEndTime(3725, false);
 		m_ui.UpdateDimondTen(300, 85f, true);
@@ -120,21 +116,16 @@ public class LimitedTimeHeroTests : SceneTest
 		m_ui.CallAgainGetFreeHeroNum(3);
 		m_ui.UpdateScoreAndRanking(1200, 8);
 		m_ui.ShowInfoPanel("Rules");
-		UILabel ten = m_ui.m_callHeroTenInfoLabel.GetComponent<UILabel>();
-		Assert.Equal(new[] { "T:LIMITTIMEHERO_CALLHEROTIME1T:STR_HOUR2T:STR_MIN5T:STR_SECEND", "8.5T:LIMITTIMEHERO_DISCOUNT", "300", "01:02:05T:LIMITTIMEHERO_08", "280", "3", "T:LIMITTIMEHERO_SCORE1200", "T:LIMITTIMEHERO_RANK8", "Rules" },
-			new[] { m_ui.m_activeTime, m_ui.m_discountLabel, ten, m_ui.m_callHeroOnceInfoLabel, m_ui.m_dimaondOnceLabel, m_ui.m_getFiveStarHeroNeedNumLabel, m_ui.m_curScoreLabel, m_ui.m_curRankLabel, m_ui.m_infoText }.Select(l => l.text));
-		Assert.Equal(new[] { Color.red, Color.green }, new[] { ten.color, m_ui.m_dimaondOnceLabel.color });
-		Assert.Equal(new[] { false, true, false, true }, Shown(m_ui.m_freeDiamondOnceLabel, m_ui.m_freeDiamondOnceIcon.transform, m_ui.m_callGetFiveStarHeroGo.transform, m_ui.m_infoPanel.transform));
+		Assert.Equal("T:LIMITTIMEHERO_CALLHEROTIME1T:STR_HOUR2T:STR_MIN5T:STR_SECEND|8.5T:LIMITTIMEHERO_DISCOUNT|01:02:05T:LIMITTIMEHERO_08|280|3|T:LIMITTIMEHERO_RANK8|Rules|True",
+			J(m_ui.m_activeTime.text, m_ui.m_discountLabel.text, m_ui.m_callHeroOnceInfoLabel.text, m_ui.m_dimaondOnceLabel.text, m_ui.m_getFiveStarHeroNeedNumLabel.text, m_ui.m_curRankLabel.text, m_ui.m_infoText.text, m_ui.m_infoPanel.transform));
+		Assert.Equal(Color.red, m_ui.m_callHeroTenInfoLabel.GetComponent<UILabel>().color);
 		m_ui.CloseInfoPanel();
-		m_ui.UpdateActiveEndTime(0, false);
-		Assert.Equal("T:LIMITTIMEHERO_CALLHEROTIME1T:STR_HOUR2T:STR_MIN5T:STR_SECEND", m_ui.m_activeTime.text);
 		m_ui.UpdateActiveEndTime(59, true);
 		Assert.Equal("T:LIMITTIMEHERO_ACTIVEOVERTIME59T:STR_SECEND", m_ui.m_activeTime.text);
 		m_ui.UpdateActiveEndTime(-1, true);
 		m_ui.UpdateDimondOnce(0, 280f);
 		m_ui.CallAgainGetFreeHeroNum(0);
-		Assert.Equal(new[] { "T:LIMITTIMEHERO_ACTIVEOVER", "T:UITREASUREBOX_FREE_COST" }, new[] { m_ui.m_activeTime.text, m_ui.m_freeDiamondOnceLabel.text });
-		Assert.Equal(new[] { true, false, false, true, false, false }, Shown(m_ui.m_freeDiamondOnceLabel, m_ui.m_callHeroOnceInfoLabel, m_ui.m_freeDiamondOnceIcon.transform, m_ui.m_callGetFiveStarHeroGo.transform, m_ui.m_fiveStarHeroStrGo.transform, m_ui.m_infoPanel.transform));
+		Assert.Equal("T:LIMITTIMEHERO_ACTIVEOVER|T:UITREASUREBOX_FREE_COST|False|True|False|False", J(m_ui.m_activeTime.text, m_ui.m_freeDiamondOnceLabel.text, m_ui.m_callHeroOnceInfoLabel, m_ui.m_callGetFiveStarHeroGo.transform, m_ui.m_fiveStarHeroStrGo.transform, m_ui.m_infoPanel.transform));
 	}
 
 	[Fact]

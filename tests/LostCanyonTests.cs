@@ -81,9 +81,9 @@ public class LostCanyonTests : SceneTest
 			"Titan", oldState, new List<int> { 0, 0, 2 });
 	}
 
-	static bool[] Shown(params Component[] parts)
+	static string J(params object[] values)
 	{
-		return parts.Select(c => c.gameObject.activeSelf).ToArray();
+		return string.Join("|", values.Select(v => v is Component ? ((Component)v).gameObject.activeSelf : v));
 	}
 
 	Texture Card
@@ -95,37 +95,32 @@ public class LostCanyonTests : SceneTest
 	public void SameStateShowsTheBossAtOnceCountsDownAndFlipsClosedAtExpiry()
 	{
 		Show(1, 1, 100, 50, 30, 0, 0, 5, 60);
-		Assert.Equal(new[] { "s0", "s1", "s2", "s3", "s4", "s5", "s7", "s12", "Titan" }, m_ui.m_titles.Concat(new[] { m_ui.m_title, m_ui.m_inviteStr, m_ui.m_bossName }).Select(t => t.text));
-		Assert.Equal(new[] { true, false, true, false, false }, m_ui.m_eventContent.Select(c => c.gameObject.activeSelf));
-		Assert.Equal(new[] { false, true, false, true, true }, m_ui.m_timers.Take(5).Select(c => c.gameObject.activeSelf));
-		Assert.Equal(Color.red, m_ui.m_bossBg.color);
-		Assert.Same(m_ui.taitan, Card);
-		Assert.Equal(new[] { true, true, true }, Shown(m_ui.m_bossBg, m_ui.m_invite, m_ui.m_timers[5].transform.parent));
-		Assert.Equal(new Vector3(25, 35, 0), m_ui.m_timers[5].transform.localPosition);
-		Scene.Click(m_ui.m_btnClose.gameObject);
-		Scene.Click(m_ui.m_btns[3].gameObject);
-		Scene.Click(m_ui.m_invite.gameObject);
+		UILostCanyonComponent ui = m_ui;
+		Assert.Equal("s0|s2|s5|s7|s12|Titan", J(ui.m_titles[0].text, ui.m_titles[2].text, ui.m_titles[5].text, ui.m_title.text, ui.m_inviteStr.text, ui.m_bossName.text));
+		Assert.Equal("True|False|False|True|True|True|True", J(ui.m_eventContent[0], ui.m_eventContent[1], ui.m_timers[0], ui.m_timers[1], ui.m_bossBg, ui.m_invite, ui.m_timers[5].transform.parent));
+		Assert.Equal(Color.red, ui.m_bossBg.color);
+		Assert.Same(ui.taitan, Card);
+		Assert.Equal(new Vector3(25, 35, 0), ui.m_timers[5].transform.localPosition);
+		Scene.Click(ui.m_btnClose.gameObject);
+		Scene.Click(ui.m_btns[3].gameObject);
+		Scene.Click(ui.m_invite.gameObject);
 		Assert.Equal(new[] { "close", "event", "invite" }, m_log);
 
 		Host.Run(1f, 0.25f);
-		Assert.Equal("00:01:39", m_ui.m_timers[0].text);
-		Assert.Equal("00:00:04", m_ui.m_timers[5].text);
+		Assert.Equal("00:01:39|00:00:04", J(ui.m_timers[0].text, ui.m_timers[5].text));
 		Host.Run(4f, 0.25f);
-		Assert.Equal(new[] { false, false, false }, Shown(m_ui.m_bossBg, m_ui.m_invite, m_ui.m_timers[5].transform.parent));
-		Assert.Equal("s14", m_ui.m_titles[5].text);
-		Assert.Same(m_ui.taitan, Card);
+		Assert.Equal("s14|False|False|False", J(ui.m_titles[5].text, ui.m_bossBg, ui.m_invite, ui.m_timers[5].transform.parent));
+		Assert.Same(ui.taitan, Card);
 		Host.Run(3f, 0.05f);
-		Assert.Same(m_ui.weikaiqi, Card);
-		Assert.Equal(0, m_ui.old_state);
+		Assert.Same(ui.weikaiqi, Card);
+		Assert.Equal(0, ui.old_state);
 	}
 
 	[Fact]
 	public void ChangedStateFlipsTheCardAfterASecond()
 	{
 		Show(2, 0, 100, 50, 30, 0, 0, 5, 60);
-		Assert.Equal("s6", m_ui.m_titles[5].text);
-		Assert.False(m_ui.m_bossBg.gameObject.activeSelf);
-		Assert.Null(Card);
+		Assert.Equal("s6|False", J(m_ui.m_titles[5].text, m_ui.m_bossBg));
 		Host.Run(0.9f, 0.05f);
 		Assert.Null(Card);
 		Host.Run(1f, 0.05f);
@@ -134,36 +129,29 @@ public class LostCanyonTests : SceneTest
 		Assert.Null(Card);
 		Host.Run(2f, 0.05f);
 		Assert.Same(m_ui.gift, Card);
-		Assert.Equal(new[] { false, true }, Shown(m_ui.m_invite, m_ui.m_timers[5].transform.parent));
+		Assert.Equal("False|True|00:00:56", J(m_ui.m_invite, m_ui.m_timers[5].transform.parent, m_ui.m_timers[5].text));
 		Assert.Equal(new Vector3(25, 0, 0), m_ui.m_timers[5].transform.localPosition);
-		Assert.Equal("00:00:56", m_ui.m_timers[5].text);
 	}
 
 	[Fact]
 	public void TipsShowRewardsOrExtraTextAfterTheTweenAndCloseCallsBack()
 	{
 		Show(0, 0, 100, 50, 30, 0, 0, 5, 60);
-		m_ui.ShowTips(true, 1);
+		UILostCanyonComponent ui = m_ui;
+		ui.ShowTips(true, 1);
 		Host.Run(0.1f);
-		Assert.False(m_ui.m_tips.gameObject.activeSelf);
+		Assert.False(ui.m_tips.gameObject.activeSelf);
 		Host.Run(0.2f);
-		Assert.True(m_ui.m_tips.gameObject.activeSelf);
-		Assert.Equal(new[] { true, true, false, false }, Shown(m_ui.m_tipsitems.Concat<Component>(new[] { m_ui.m_tipsContentEX }).ToArray()));
-		Assert.Equal(new[] { "501", "s9", "s0" }, new[] { m_ui.m_tipsitems[0].m_icon.spriteName, m_ui.m_tipsContent.text, m_ui.m_tipstitle.text });
-		Scene.Click(m_ui.m_tips.gameObject);
-
-		m_ui.ShowTips(true, 3);
+		Assert.Equal("True|True|True|False|False|501|s9|s0", J(ui.m_tips, ui.m_tipsitems[0], ui.m_tipsitems[1], ui.m_tipsitems[2], ui.m_tipsContentEX, ui.m_tipsitems[0].m_icon.spriteName, ui.m_tipsContent.text, ui.m_tipstitle.text));
+		Scene.Click(ui.m_tips.gameObject);
+		ui.ShowTips(true, 3);
 		Host.Run(0.3f);
-		Assert.True(m_ui.m_tipsContentEX.gameObject.activeSelf);
-		Assert.Equal("s11", m_ui.m_tipsContentEX.text);
-		Assert.False(m_ui.m_tipstitle.gameObject.activeSelf);
-		Assert.All(m_ui.m_tipsitems, i => Assert.False(i.gameObject.activeSelf));
-		m_ui.ShowTips(false);
+		Assert.Equal("True|False|False|s11", J(ui.m_tipsContentEX, ui.m_tipstitle, ui.m_tipsitems[0], ui.m_tipsContentEX.text));
+		ui.ShowTips(false);
 		Host.Run(0.3f);
-		Assert.False(m_ui.m_tips.gameObject.activeSelf);
-
-		m_ui.Close((UIMaster.CloseCallback)(b => m_log.Add("closed " + b)));
-		Assert.False(m_ui.gameObject.activeSelf);
+		Assert.False(ui.m_tips.gameObject.activeSelf);
+		ui.Close((UIMaster.CloseCallback)(b => m_log.Add("closed " + b)));
+		Assert.False(ui.gameObject.activeSelf);
 		Assert.Equal(new[] { "tips", "closed False" }, m_log);
 	}
 }

@@ -60,9 +60,9 @@ public class MaterialTipTests : SceneTest
 		m_tip.SetUIData(new UIMaterialTip.ItemData(Guid.NewGuid(), id, name, "Atk+5", "Shiny", 900, 4, 10, 3), state, type, flag);
 	}
 
-	bool[] Buttons()
+	string Buttons()
 	{
-		return new[] { m_tip.m_possess, m_tip.m_BtnOK, m_tip.m_BtnMergeFormular, m_tip.m_BtnEquip }.Select(b => b.activeSelf).ToArray();
+		return string.Join("", new[] { m_tip.m_possess, m_tip.m_BtnOK, m_tip.m_BtnMergeFormular, m_tip.m_BtnEquip }.Select(b => b.activeSelf ? 1 : 0));
 	}
 
 	string MergeLabel
@@ -83,10 +83,10 @@ public class MaterialTipTests : SceneTest
 			new[] { m_tip.m_Quality.spriteName, m_tip.m_Item.atlas.name, m_tip.m_Item.spriteName, m_tip.m_ItemName.text, m_tip.m_Attr.text, m_tip.m_Desc.text, m_tip.m_Num.text, m_tip.m_Lv.text, m_tip.m_Flag.spriteName, MergeLabel });
 		Assert.Equal(new Color[] { new Color32(163, 73, 164, 255), Color.red }, new[] { m_tip.m_ItemName.color, m_tip.m_Lv.color });
 		Assert.True(m_tip.m_Lv.gameObject.activeSelf);
-		Assert.Equal(new[] { true, false, true, false }, Buttons());
+		Assert.Equal("1010", Buttons());
 
 		Scene.Click(m_tip.m_BtnMergeFormular);
-		Assert.Equal(new[] { true, false, false, true }, Buttons());
+		Assert.Equal("1001", Buttons());
 		Assert.False(m_tip.m_BtnEquip.GetComponent<UIButton>().isEnabled);
 		Assert.Equal(new Vector3(-255, 0, 0), box.localPosition);
 		Scene.Click(m_tip.m_BtnClose);
@@ -102,8 +102,8 @@ public class MaterialTipTests : SceneTest
 		m_tip.m_itemType = UIMaterialTip.ItemType.Totem;
 		m_tip.m_Item.atlas = UILogicHelper.GetAtlasByName("Atlas_Old");
 		Set(3, name, state, type, UIBagItem.EItemFalgType.Stone);
-		Assert.Equal(new[] { frame, atlas, "piece3" }, new[] { m_tip.m_Quality.spriteName, m_tip.m_Item.atlas.name, m_tip.m_Flag.spriteName });
-		Assert.Equal(new[] { state == UIMaterialTip.UIState.OK, true, false, false }, Buttons());
+		Assert.Equal(frame + atlas + "piece3", m_tip.m_Quality.spriteName + m_tip.m_Item.atlas.name + m_tip.m_Flag.spriteName);
+		Assert.Equal(state == UIMaterialTip.UIState.OK ? "1100" : "0100", Buttons());
 		Scene.Click(m_tip.m_BtnOK);
 		Assert.Equal(new[] { "close" }, m_log);
 	}
@@ -114,7 +114,7 @@ public class MaterialTipTests : SceneTest
 		Set(7, "Ring", UIMaterialTip.UIState.CanEquip);
 		Assert.False(m_tip.m_Lv.gameObject.activeSelf);
 		Assert.Equal("0", m_tip.m_Flag.spriteName);
-		Assert.Equal(new[] { true, false, false, true }, Buttons());
+		Assert.Equal("1001", Buttons());
 		Set(8, "Ore", UIMaterialTip.UIState.Merge);
 		Assert.Equal("T:HUOQUTUJING", MergeLabel);
 	}

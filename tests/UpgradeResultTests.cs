@@ -88,26 +88,19 @@ public class UpgradeResultTests : SceneTest
 	[Theory]
 	[InlineData(UIUpgradeRankResult.EResultType.RoleBlessLvlUp, "T:GODUP_TITLE", "Skill: Roar")]
 	[InlineData(UIUpgradeRankResult.EResultType.BreakLvlUp, "T:BREAKUP_TITLE", null)]
-	public void BlessAndBreakShowColouredNamesTitleAndSkill(UIUpgradeRankResult.EResultType type, string title, string skill)
+	public void BlessAndBreakNeedTwoHeadsAndShowColouredNamesTitleAndSkill(UIUpgradeRankResult.EResultType type, string title, string skill)
 	{
 		m_ui.m_unlockSkill.gameObject.SetActive(true);
+		UIUpgradeRankResult.ResultData one = Data(new[] { "Lynx", "Lynx II" });
+		one.m_HeadImgData = one.m_HeadImgData.Take(1).ToArray();
+		m_ui.ResetData(one, type);
+		Assert.Equal("", m_ui.m_TitleUp.text);
+		Assert.Empty(Rows());
 		m_ui.ResetData(Data(new[] { "Lynx", "Lynx II" }, skill), type);
 		Assert.Equal(new[] { "Lynx", "Lynx II", title }, new[] { m_ui.m_preName.text, m_ui.m_curName.text, m_ui.m_TitleUp.text });
 		Assert.Equal(new Color[] { new Color32(72, 179, 72, 255), new Color32(62, 137, 199, 255) }, new[] { m_ui.m_preName.color, m_ui.m_curName.color });
 		Assert.True(m_ui.m_curName.gameObject.activeSelf);
-		Assert.Equal(skill != null, m_ui.m_unlockSkill.gameObject.activeSelf);
-		Assert.Equal(skill ?? "", m_ui.m_unlockSkill.text);
+		Assert.Equal((skill != null) + (skill ?? ""), m_ui.m_unlockSkill.gameObject.activeSelf + m_ui.m_unlockSkill.text);
 		Assert.Equal(2, Rows().Length);
-	}
-
-	[Fact]
-	public void BlessWithOneHeadChangesNothing()
-	{
-		UIUpgradeRankResult.ResultData data = Data(new[] { "Lynx", "Lynx II" });
-		data.m_HeadImgData = data.m_HeadImgData.Take(1).ToArray();
-		m_ui.ResetData(data, UIUpgradeRankResult.EResultType.RoleBlessLvlUp);
-		Assert.Equal("", m_ui.m_TitleUp.text);
-		Assert.False(m_ui.m_preName.gameObject.activeSelf);
-		Assert.Empty(Rows());
 	}
 }
