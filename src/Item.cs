@@ -54,55 +54,62 @@ public class Item : MonoBehaviour
 
     private CElementStruct m_data;
 
-    /// <summary>
-    /// The grid clears the reward widgets before each fill, so only the rewards present are set.
-    /// Item rewards take the item slots in order; the others use the slot of their index.
-    /// </summary>
     public void SetUIData(CElementStruct data)
     {
         text_mission.text = data.m_mission;
         text_demand.text = data.m_demand;
         text_schedule.text = data.m_schedule;
 
-        if (data.m_RewardList != null)
+        SetRewards(data.m_RewardList, t_reward, goldicon, itemicon, m_itemquality, m_itemsprite, m_itemnum);
+
+        // Claim listens on the whole row, as the daily rows do.
+        UIEventListener.Get(gameObject).onClick = Receive;
+        m_data = data;
+    }
+
+    /// <summary>
+    /// Fills the reward widgets of an achievement or main-story row. The grid clears them before
+    /// each fill, so only the rewards present are set. Item rewards take the item slots in order;
+    /// the others use the slot of their index.
+    /// </summary>
+    public static void SetRewards(List<MissionItem.CMissRewardStruct> _list, List<UILabel> _reward, List<UISprite> _gold,
+        List<UISprite> _item, List<UISprite> _quality, List<UISprite> _sprite, List<UILabel> _num)
+    {
+        if (_list != null)
         {
             int k = 0;
-            for (int i = 0; i < data.m_RewardList.Count; i++)
+            for (int i = 0; i < _list.Count; i++)
             {
-                MissionItem.CMissRewardStruct r = data.m_RewardList[i];
+                MissionItem.CMissRewardStruct r = _list[i];
                 switch (r.m_itemtype)
                 {
                     //金币 钻石
                     case 1:
                     case 3:
-                        goldicon[i].spriteName = r.m_itemtype == 1 ? "ui_golds" : "ui_button_leg";
-                        t_reward[i].text = "x" + r.m_itemnum;
-                        NGUITools.SetActive(goldicon[i].gameObject, true);
+                        _gold[i].spriteName = r.m_itemtype == 1 ? "ui_golds" : "ui_button_leg";
+                        _reward[i].text = "x" + r.m_itemnum;
+                        NGUITools.SetActive(_gold[i].gameObject, true);
                         break;
                     //道具
                     case 2:
-                        m_itemquality[k].spriteName = "uibox_itemquality0" + r.m_itemquality;
-                        m_itemsprite[k].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
-                        m_itemsprite[k].spriteName = r.m_icon;
-                        m_itemnum[k].text = "x" + r.m_itemnum;
-                        NGUITools.SetActive(m_itemquality[k].gameObject, true);
+                        _quality[k].spriteName = "uibox_itemquality0" + r.m_itemquality;
+                        _sprite[k].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
+                        _sprite[k].spriteName = r.m_icon;
+                        _num[k].text = "x" + r.m_itemnum;
+                        NGUITools.SetActive(_quality[k].gameObject, true);
                         k++;
                         break;
                     //经验
                     case 6:
-                        itemicon[i].spriteName = "exp";
-                        t_reward[i].text = "x" + r.m_itemnum;
-                        NGUITools.SetActive(itemicon[i].gameObject, true);
+                        _item[i].spriteName = "exp";
+                        _reward[i].text = "x" + r.m_itemnum;
+                        NGUITools.SetActive(_item[i].gameObject, true);
                         break;
                     default:
                         break;
                 }
             }
         }
-
-        // Claim listens on the whole row, as the daily rows do.
-        UIEventListener.Get(gameObject).onClick = Receive;
-        m_data = data;
     }
 
     private void Receive(GameObject obj)

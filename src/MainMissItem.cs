@@ -51,50 +51,12 @@ public class MainMissItem : MonoBehaviour
 
     private CElementStruct m_data;
 
-    /// <summary>
-    /// The grid clears the reward widgets before each fill, so only the rewards present are set.
-    /// Item rewards take the item slots in order; the others use the slot of their index.
-    /// </summary>
     public void SetData(CElementStruct data)
     {
         text_mission.text = data.m_mission;
         text_demand.text = data.m_demand;
 
-        if (data.m_RewardList != null)
-        {
-            int k = 0;
-            for (int i = 0; i < data.m_RewardList.Count; i++)
-            {
-                MissionItem.CMissRewardStruct r = data.m_RewardList[i];
-                switch (r.m_itemtype)
-                {
-                    //金币 钻石
-                    case 1:
-                    case 3:
-                        goldicon[i].spriteName = r.m_itemtype == 1 ? "ui_golds" : "ui_button_leg";
-                        t_reward[i].text = "x" + r.m_itemnum;
-                        NGUITools.SetActive(goldicon[i].gameObject, true);
-                        break;
-                    //道具
-                    case 2:
-                        m_itemquality[k].spriteName = "uibox_itemquality0" + r.m_itemquality;
-                        m_itemsprite[k].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
-                        m_itemsprite[k].spriteName = r.m_icon;
-                        m_itemnum[k].text = "x" + r.m_itemnum;
-                        NGUITools.SetActive(m_itemquality[k].gameObject, true);
-                        k++;
-                        break;
-                    //经验
-                    case 6:
-                        itemicon[i].spriteName = "exp";
-                        t_reward[i].text = "x" + r.m_itemnum;
-                        NGUITools.SetActive(itemicon[i].gameObject, true);
-                        break;
-                    default:
-                        break;
-                }
-            }
-        }
+        Item.SetRewards(data.m_RewardList, t_reward, goldicon, itemicon, m_itemquality, m_itemsprite, m_itemnum);
 
         UIEventListener.Get(btn_goto.gameObject).onClick = MoveTo;
         m_data = data;
