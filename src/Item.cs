@@ -83,12 +83,21 @@ public class Item : MonoBehaviour
                 MissionItem.CMissRewardStruct r = _list[i];
                 switch (r.m_itemtype)
                 {
-                    //金币 钻石
+                    //金币 钻石 战令值 战胜经验道具 体力
                     case 1:
                     case 3:
-                        _gold[i].spriteName = r.m_itemtype == 1 ? "ui_golds" : "ui_button_leg";
+                    case 5:
+                    case 7:
+                    case 19:
+                        if (r.m_itemtype == 7)
+                            _gold[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
+                        _gold[i].spriteName = r.m_itemtype == 1 ? "ui_golds" : r.m_itemtype == 3 ? "ui_button_leg" : r.m_itemtype == 5 ? "ui_gem" : r.m_itemtype == 7 ? "9015" : "activepoint";
                         _reward[i].text = "x" + r.m_itemnum;
                         NGUITools.SetActive(_gold[i].gameObject, true);
+                        break;
+                    //伙伴
+                    case 4:
+                        _reward[i].text = LogicHelper.GetUIStringById("PARTNER_NUMBER") + r.m_itemnum;
                         break;
                     //道具
                     case 2:

@@ -227,6 +227,8 @@ public class MissionItem : MonoBehaviour
         }
 
 
+        // Only a claimable row listens on its body; pooled rows drop an earlier claim.
+        transform.GetComponent<UIEventListener>().onClick = null;
         switch (data.m_state)
         {
             case EState.EReceive:

@@ -43,8 +43,10 @@ public class UIBagItem : MonoBehaviour
     public void SetItemData(ItemData _data)
     {
         m_Quality.spriteName = "uibox_itemquality0" + _data.m_quality;
-        m_Icon.atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
-        m_Icon.spriteName = _data.m_iconid.ToString();
+        // Stone items are drawn from the monster atlas, as the mission and carnival rows draw them.
+        bool stone = _data.m_flag == EItemFalgType.Stone;
+        m_Icon.atlas = UILogicHelper.GetAtlasByName(stone ? "Atlas_Monsters" : "Atlas_Items");
+        m_Icon.spriteName = (stone ? "icon_" : string.Empty) + _data.m_iconid;
         m_Num.text = _data.m_num.ToString();
 
         switch (_data.m_flag)

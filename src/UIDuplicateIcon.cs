@@ -38,8 +38,7 @@ public class UIDuplicateIcon : MonoBehaviour
         GetComponent<UIButton>().normalSprite = _icon;
         transform.localPosition = _pos;
         transform.localScale = _scale;
-        // Earned stars turn yellow and the rest are hidden. Stars hidden here are never shown
-        // again, because no path reactivates them.
+        // Earned stars turn yellow and the rest blank.
         for (int i = 0; i < _STARSNUM; i++)
         {
             if (i < _starNum)
@@ -48,7 +47,7 @@ public class UIDuplicateIcon : MonoBehaviour
             }
             else
             {
-                NGUITools.SetActive(m_stars[i].gameObject, false);
+                m_stars[i].spriteName = _star_b;
             }
         }
 

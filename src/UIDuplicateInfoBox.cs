@@ -140,8 +140,8 @@ public class UIDuplicateInfoBox : UIMaster
 
                 if (_type == EInfoBoxType.LOSTTITANFRIEND)
                 {
-                    // For a friend's titan, the used count is shown on both sides of the slash.
-                    m_count.text = duplicateData.m_count.ToString() + "/" + duplicateData.m_count.ToString();
+                    // For a friend's titan, the used count is shown out of the maximum.
+                    m_count.text = duplicateData.m_count.ToString() + "/" + duplicateData.m_maxCount.ToString();
                 }
                 else 
                 {
@@ -168,6 +168,7 @@ public class UIDuplicateInfoBox : UIMaster
         if(!duplicateData.m_monsterName.Equals(string.Empty))
         {
             m_monsterStr.text = duplicateData.m_monsterName;
+            NGUITools.SetActive(m_monsterStr.gameObject, true);
         }
         else
         {
@@ -175,6 +176,7 @@ public class UIDuplicateInfoBox : UIMaster
         }
         NGUITools.SetActive(m_factionDupBtn, false);
         NGUITools.SetActive(m_normalDupBtn, true);
+        NGUITools.SetActive(m_tishi.gameObject, false);
         switch (_type)
         {
             case EInfoBoxType.DUP:

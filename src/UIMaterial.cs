@@ -88,8 +88,8 @@ public class UIMaterial : MonoBehaviour
 
         if (_atlas != null)
             m_item.atlas = _atlas;
-
-        m_item.atlas = UILogicHelper.GetAtlasByName( "Atlas_Items");
+        else
+            m_item.atlas = UILogicHelper.GetAtlasByName( "Atlas_Items");
         m_item.spriteName = string.Empty + _data.m_iconid;
         m_defineid = _data.m_defineID;
         m_pos = _data.m_pos;

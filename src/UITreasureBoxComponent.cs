@@ -139,6 +139,7 @@ public class UITreasureBoxComponent : UIMaster
         switch (_type)
         {
             case UITreasureBoxComponent.EBoxType.Gold_One:
+                this.m_textBtnGoldOne.text = _str;
                 break;
 
             case UITreasureBoxComponent.EBoxType.Gold_Ten:
@@ -146,6 +147,7 @@ public class UITreasureBoxComponent : UIMaster
                 break;
 
             case UITreasureBoxComponent.EBoxType.Diamond_One:
+                this.m_textBtnDiamondOne.text = _str;
                 break;
 
             case UITreasureBoxComponent.EBoxType.Diamond_Ten:

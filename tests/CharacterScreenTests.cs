@@ -18,6 +18,7 @@ public class CharacterScreenTests : SceneTest
 		ui.m_Platform = Scene.Add<UIEventListener>(root, "Container/Platform");
 		TweenAlpha pulse = ui.m_Platform.gameObject.AddComponent<TweenAlpha>();
 		pulse.enabled = false;
+		pulse.style = UITweener.Style.PingPong;
 		ui.m_btnZhanHun = Scene.Add<UIEventListener>(root, "Container/ZhanHun");
 		ui.m_ZDL = Scene.Child(root, "Container/ZDL");
 		ui.m_ZDLChangeEffect = Scene.Add<UILabel>(root, "Container/ZDL/Change");
@@ -36,6 +37,7 @@ public class CharacterScreenTests : SceneTest
 		Assert.Equal(new[] { "head2", "head1 Head1", "level up" }, log);
 
 		ui.ActiveUpgrade(true);
+		Host.Run(2.5f);
 		Assert.True(pulse.enabled);
 		ui.ActiveUpgrade(false);
 		Assert.False(pulse.enabled);

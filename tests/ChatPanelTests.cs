@@ -42,11 +42,10 @@ public class ChatPanelTests : SceneTest
 		Scene.Click(ui.m_blacklist.m_Mask.gameObject);
 		Assert.False(ui.m_blacklist.gameObject.activeSelf);
 
+		EventDelegate.Add(ui.m_listType.onChange, ui.OnChangeSelect);
 		ui.m_listType.value = "Private";
-		ui.OnChangeSelect();
 		Assert.Equal("Whisper to", ui.m_inputField.defaultText);
 		ui.m_listType.value = "World";
-		ui.OnChangeSelect();
 		Assert.Equal("Say something", ui.m_inputField.defaultText);
 	}
 }

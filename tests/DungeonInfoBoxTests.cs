@@ -67,6 +67,7 @@ public class DungeonInfoBoxTests : SceneTest
 	public void InitFillsTheLabelsAndAThreeStarDungeonOffersSweeps()
 	{
 		Assert.Equal("Sweep n10 times", m_box.m_ClearBtn_Text.text);
+		m_box.Show(Data(2, 10, 3, ""), UIDuplicateInfoBox.EInfoBoxType.DUP, "Get three stars", "Locked", true);
 		m_box.Show(Data(3, 10, 3), UIDuplicateInfoBox.EInfoBoxType.DUP, "Get three stars", "Locked", true);
 		Scene.Press(m_box.m_items[1].gameObject, true);
 
@@ -81,6 +82,7 @@ public class DungeonInfoBoxTests : SceneTest
 		Assert.Equal("T:UIDUPLICATE_STARTDUP", Text("normaldup/btn_Start/Label"));
 		Assert.Equal("ui_star_yellow", m_box.m_stars[2].spriteName);
 		Assert.False(m_box.m_tishi.gameObject.activeSelf);
+		Assert.True(m_box.m_monsterStr.gameObject.activeSelf);
 	}
 
 	[Theory]
@@ -99,7 +101,7 @@ public class DungeonInfoBoxTests : SceneTest
 	}
 
 	[Theory]
-	[InlineData(UIDuplicateInfoBox.EInfoBoxType.LOSTTITANFRIEND, 10u, "3/3")]
+	[InlineData(UIDuplicateInfoBox.EInfoBoxType.LOSTTITANFRIEND, 10u, "3/10")]
 	[InlineData(UIDuplicateInfoBox.EInfoBoxType.LOSTTEMPLE, 0u, "Unlimited")]
 	public void OtherTypesHideStarsAndSweeps(UIDuplicateInfoBox.EInfoBoxType type, uint max, string count)
 	{

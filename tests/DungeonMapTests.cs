@@ -54,7 +54,7 @@ public class DungeonMapTests : SceneTest
 		Assert.Same(grey, node.GetComponent<UISprite>().atlas.spriteMaterial.shader);
 		Assert.Equal("dup_boss", node.GetComponent<UISprite>().spriteName);
 		Assert.Equal(new Vector3(120f, -40f, 0f), node.transform.localPosition);
-		Assert.False(node.m_stars[2].gameObject.activeSelf);
+		Assert.Equal("ui_star_blank", node.m_stars[2].spriteName);
 		Assert.True(node.m_friendIcon.gameObject.activeSelf);
 		Assert.Equal(new Vector3(120f, 0f, 0f), m_main.m_arrow.transform.localPosition);
 		Assert.False(m_main.GetCurPage()[0].gameObject.activeSelf || m_main.gameObject.activeSelf);

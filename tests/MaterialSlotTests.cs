@@ -32,6 +32,8 @@ public class MaterialSlotTests : SceneTest
 		Assert.Equal(new[] { "uibox_itemquality03", "Atlas_Items", "77", "txt_kzb", "ui_cross_green" }, new[] { m_slot.m_quality.spriteName, m_slot.m_item.atlas.name, m_slot.m_item.spriteName, m_slot.m_stateText.spriteName, m_slot.m_add.spriteName });
 		Assert.True(m_slot.m_stateText.gameObject.activeSelf && m_slot.m_add.gameObject.activeSelf);
 		Assert.Equal(new Color(0, 255, 255), m_slot.m_item.color);
+		m_slot.SetItemData(new UIMaterial.ItemData(9, "Gem", 77, 3, 2), UIMaterial.EState.CanEquip, UILogicHelper.GetAtlasByName("Atlas_Grey"));
+		Assert.Equal("Atlas_Grey", m_slot.m_item.atlas.name);
 
 		int done = 0;
 		m_slot.SetDelegate(() => done++);

@@ -115,6 +115,11 @@ public class MissionPanelTests : SceneTest
 
 		Daily(Row(3, MissionItem.EState.EReceive));
 		Assert.False(Clone(2).gameObject.activeSelf);
+		m_calls.Clear();
+		Daily(Row(42, MissionItem.EState.EGoto));
+		Scene.Click(Clone(1).gameObject);
+		Scene.Click(Clone(1).Find("goto").gameObject);
+		Assert.Equal(new[] { "goto 42" }, m_calls);
 		m_panel.m_grid.RemoveAll();
 		Scene.Frames(1);
 		Assert.Equal(1, m_panel.m_grid.transform.Find("Grid").childCount);
@@ -146,13 +151,14 @@ public class MissionPanelTests : SceneTest
 	{
 		m_panel.SetGridL(new List<MainMissItem.CElementStruct>
 		{
-			new MainMissItem.CElementStruct(8, "", "", MainMissItem.EState.EMoveTo, R(6, 20)),
+			new MainMissItem.CElementStruct(8, "", "", MainMissItem.EState.EMoveTo, R(19, 6)),
 			new MainMissItem.CElementStruct(9, "", "", MainMissItem.EState.ESuccessed, R(1, 30)),
 		});
 		Scene.Click(Clone(1).Find("goto").gameObject);
 
 		Assert.Equal(new[] { "move 8" }, m_calls);
 		Assert.Equal("0", Clone(1).name);
+		Assert.Equal("x6 activepoint", Text(1, "r0") + " " + Sprite(1, "r0/gold").spriteName);
 		Assert.Equal("9", Clone(2).name);
 		Assert.True(Active(2, "received") && !Active(2, "goto"));
 		Assert.Equal("", Text(2, "r0"));

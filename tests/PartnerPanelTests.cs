@@ -109,7 +109,7 @@ public class PartnerPanelTests : SceneTest
 	{
 		m_ui.ShowExpPanel(Items(3), 12, "Lynx", 30, 100);
 		UIBagItem item = m_ui.m_ExpItems[1];
-		Assert.Equal(new[] { "Lynx", "uibox_itemquality03", "502", "4", "piece3", "T:CAHRPANEL_LVL12", "30/100" }, new[] { m_ui.m_roleName.text, item.m_Quality.spriteName, item.m_Icon.spriteName, item.m_Num.text, item.m_flag.spriteName, m_ui.m_ExpLv.text, Progress });
+		Assert.Equal(new[] { "Lynx", "uibox_itemquality03", "Atlas_Monsters", "icon_502", "4", "piece3", "T:CAHRPANEL_LVL12", "30/100" }, new[] { m_ui.m_roleName.text, item.m_Quality.spriteName, item.m_Icon.atlas.name, item.m_Icon.spriteName, item.m_Num.text, item.m_flag.spriteName, m_ui.m_ExpLv.text, Progress });
 		Assert.True(m_ui.m_ExpPanel.activeSelf);
 
 		m_ui.RefreshExpPanelData(Items(2), 12, "Lynx", 30, 100, "", new List<UICharPanel.LevelUpExpChangeData>

@@ -13,6 +13,7 @@ public class TipsWithLinksTests : SceneTest
 		root.SetActive(false);
 		UIPopTipsComponent ui = root.AddComponent<UIPopTipsComponent>();
 		ui.m_Grid = Scene.Add<UIGrid>(root, "Grid");
+		ui.m_Grid.arrangement = UIGrid.Arrangement.Vertical;
 		ui.m_Tmp = Scene.Child(root, "Grid/Row");
 		ui.m_Tmp.transform.localPosition = new Vector3(0, -40, 0);
 		Scene.Add<UILabel>(ui.m_Tmp, "txt").gameObject.AddComponent<OpenMyURLFuncComponent>();
@@ -28,7 +29,8 @@ public class TipsWithLinksTests : SceneTest
 		Transform[] rows = ui.m_Grid.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).ToArray();
 		Assert.Equal(new[] { "1", "2" }, rows.Select(r => r.name));
 		Assert.Equal("Nothing to open", rows[1].Find("txt").GetComponent<UILabel>().text);
-		Assert.Equal(new Vector3(0, -40, 0), rows[0].localPosition);
+		Host.Frame();
+		Assert.Equal(new[] { 0f, -200f }, rows.Select(r => r.localPosition.y));
 		Assert.Equal(260, ui.m_SptBg.height);
 
 		Scene.Click(rows[0].Find("txt").gameObject);

@@ -22,6 +22,8 @@ public class TreasureBoxTests : SceneTest
 		b.m_textFreeCD_Gold = Scene.Add<UILabel>(root, "GoldOne/CD");
 		b.m_textFreeCD_Diamond = Scene.Add<UILabel>(root, "DiamondOne/CD");
 		b.m_btnClose = Scene.Add<UIEventListener>(root, "Close").gameObject;
+		b.m_textBtnGoldOne = Scene.Add<UILabel>(root, "GoldOne/Label");
+		b.m_textBtnDiamondOne = Scene.Add<UILabel>(root, "DiamondOne/Label");
 	}
 
 	EventDelegate.Callback Call(string name)
@@ -44,11 +46,14 @@ public class TreasureBoxTests : SceneTest
 		}
 		m_box.SetFreeCD("5s", UITreasureBoxComponent.EBoxType.Diamond_One);
 		m_box.SetFreeCD("9s", UITreasureBoxComponent.EBoxType.Gold_Ten);
+		m_box.SetButtonState("Free", UITreasureBoxComponent.EBoxType.Gold_One);
+		m_box.SetButtonState("Buy once", UITreasureBoxComponent.EBoxType.Diamond_One);
 		m_box.Close((UIMaster.CloseCallback)(b => m_calls.Add("closed " + b)));
 
 		Assert.Equal(new[] { "gold1", "gold10", "diamond1", "diamond10", "close Close", "closed False" }, m_calls);
 		Assert.Equal(new[] { "c1", "c2", "c3", "c4" }, new[] { m_box.m_textGoldOne_Cost.text, m_box.m_textGoldTen_Cost.text, m_box.m_textDiamondOne_Cost.text, m_box.m_textDiamondTen_Cost.text });
 		Assert.Equal("|5s", m_box.m_textFreeCD_Gold.text + "|" + m_box.m_textFreeCD_Diamond.text);
+		Assert.Equal("Free|Buy once", m_box.m_textBtnGoldOne.text + "|" + m_box.m_textBtnDiamondOne.text);
 		Assert.False(m_box.gameObject.activeSelf);
 	}
 }

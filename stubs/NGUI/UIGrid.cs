@@ -1,5 +1,6 @@
 // Stand-ins for NGUI's UIGrid (active children sorted by name, placed in cells in a row or a
 // column) and UITable (active children, in child order, stacked downwards by their widget heights).
+// Both lay their children out when they start.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -45,6 +46,11 @@ public class UIGrid : MonoBehaviour
         }
     }
 
+    void Start()
+    {
+        Reposition();
+    }
+
     void Update()
     {
         if (repositionNow)
@@ -57,6 +63,11 @@ public class UIGrid : MonoBehaviour
 
 public class UITable : MonoBehaviour
 {
+    void Start()
+    {
+        Reposition();
+    }
+
     public void Reposition()
     {
         float y = 0f;

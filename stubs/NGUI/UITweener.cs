@@ -1,11 +1,19 @@
 // Stand-in for NGUI's UITweener: after 'delay' seconds it moves a value from 'from' to 'to' over
 // 'duration' seconds, forward or in reverse, advancing with Time.deltaTime in Update. On reaching
-// the end it disables itself and runs onFinished.
+// the end it disables itself and runs onFinished, unless its style loops or turns back.
 using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
+    public enum Style
+    {
+        Once,
+        Loop,
+        PingPong,
+    }
+
+    public Style style = Style.Once;
     public float duration = 1f;
     public float delay;
     public int tweenGroup;
@@ -86,7 +94,15 @@ public abstract class UITweener : MonoBehaviour
         bool done = m_direction > 0f ? m_factor >= 1f : m_factor <= 0f;
         m_factor = Mathf.Clamp01(m_factor);
         Sample(m_factor);
-        if (done)
+        if (done && style == Style.Loop)
+        {
+            m_factor = 1f - m_factor;
+        }
+        else if (done && style == Style.PingPong)
+        {
+            m_direction = -m_direction;
+        }
+        else if (done)
         {
             enabled = false;
             EventDelegate.Execute(onFinished);
