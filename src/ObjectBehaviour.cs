@@ -25,7 +25,7 @@ public class ObjectBehaviour : MonoBehaviour {
 
     public void AttachWWWGetFunction(string url, WWWDelegate callback, Hashtable headers)
     {
-        StartCoroutine(WWWGetMethod(url, callback));
+        StartCoroutine(WWWGetMethod(url, callback, headers));
     }
 
     public void AttachWWWPostFunction(string url, WWWDelegate callback, byte[] postData, Hashtable headers)
@@ -33,9 +33,9 @@ public class ObjectBehaviour : MonoBehaviour {
         StartCoroutine(WWWPostMethod(url, callback, postData, headers));
     }
 
-    IEnumerator WWWGetMethod(string url, WWWDelegate callback)
+    IEnumerator WWWGetMethod(string url, WWWDelegate callback, Hashtable headers)
     {
-        WWW www = new WWW(url);
+        WWW www = new WWW(url, null, headers);
 
         yield return www;
 
@@ -137,7 +137,8 @@ public class ObjectBehaviour : MonoBehaviour {
     IEnumerator Start () {
 	
     	if(m_cortStartDelegate != null)
-            yield return StartCoroutine(m_cortStartDelegate(this.gameObject));
+            foreach (CortStartDelegate start in m_cortStartDelegate.GetInvocationList())
+                yield return StartCoroutine(start(this.gameObject));
 	}
 
     protected virtual void Update()

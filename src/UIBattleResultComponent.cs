@@ -229,6 +229,13 @@ public class UIBattleResultComponent : UIMaster
 				NGUITools.SetActive(number[i].gameObject, true);
 				medal = 0;
 			}
+			else if(zhanling > 0)
+			{
+				number[i].text = "+" + zhanling.ToString();
+				icon[i].spriteName = "ui_zhanling";
+				NGUITools.SetActive(number[i].gameObject, true);
+				zhanling = 0;
+			}
 			else if(union > 0)
 			{
 				number[i].text = "+" + union.ToString();
@@ -285,10 +292,10 @@ public class UIBattleResultComponent : UIMaster
 			m_winText.gameObject.SetActive(true);
 		}
 		
-		// The win sprite is chosen by this flag, but the text is visible only when the flag is 1,
-		// which overrides the star branch above.
+		// The text is visible, with the victory sprite, only when the flag is 1, which overrides
+		// the star branch above.
 		byte killbossplayer = (byte)_args[7];
-		m_winText.spriteName = killbossplayer == 0 ? _WIN1 : _WIN2;
+		m_winText.spriteName = killbossplayer == 1 ? _WIN1 : _WIN2;
 		if (killbossplayer != 1)
 		{
             NGUITools.SetActive(m_winText.gameObject, false);

@@ -111,9 +111,8 @@ public class UIBattleResultItemComponent : MonoBehaviour
 		m_maxExp = _fd.m_nextExp;
 		if(_fd.m_curExp + _exp >= _fd.m_nextExp)
 		{
-			// This leftover subtracts only one level's requirement, so it assumes at most one
-			// crossing within this level's bar.
-			m_tarExp = _fd.m_curExp + _exp - _fd.m_nextExp;
+			// The bar ends at the experience the hero holds in the target level.
+			m_tarExp = _cd.m_curExp;
 		}
 		else
 		{

@@ -44,9 +44,8 @@ public class UICarnivalProjectGrid : MonoBehaviour {
         if (m_gridItem == null)
         {
             m_gridItem = transform.Find("Grid/Day").gameObject;
-            // When the template is looked up again here it is activated, so it then appears in the
-            // grid beside the clones.
-            NGUITools.SetActive(m_gridItem, true);
+            // The template stays inactive here too, as in Awake.
+            NGUITools.SetActive(m_gridItem, false);
         }
 
         if (m_Grid == null)

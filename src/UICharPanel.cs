@@ -360,10 +360,9 @@ public class UICharPanel : UIMaster
     private void ShowExpAddEffect(List<LevelUpExpChangeData> _LevelUpList)
     {
         m_LevelUpList = _LevelUpList;
-        // StopCoroutine by name does not stop a coroutine started from an IEnumerator, so an
-        // earlier run may still be animating.
+        // Started by name, so StopCoroutine by name stops an earlier run first.
         StopCoroutine("AddExpData");
-        StartCoroutine(AddExpData());
+        StartCoroutine("AddExpData");
     }
     //经验面板的等级数值要显示不同的
     private void SetLv(int lv)

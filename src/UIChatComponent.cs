@@ -50,7 +50,9 @@ public class UIChatComponent : MonoBehaviour
 		m_blacklist.m_Mask.onClick = OnMaskClick;
 		
 
-		m_uiListStr = _uiStr;
+		// With no list given, the strings set in the Inspector stay.
+		if (_uiStr != null)
+			m_uiListStr = _uiStr;
 	}
 
 	/// <summary>

@@ -152,9 +152,8 @@ public class UICommonTipComponent : UIMaster
 				m_Desc.text = _data.m_Desc;
 				if (m_Desc != null)
 				{
-					// A non-empty description sets the offset again from m_Attr being non-null,
-					// overriding the earlier choice even when the first attribute is empty.
-					if (_data.m_Attr != null)
+					// A non-empty description sets the offset again by the same rule as above.
+					if (_data.m_Attr != null && _data.m_Attr [0] != string.Empty)
 					{
 						m_Desc.topAnchor.Set (0, -10);
 					}

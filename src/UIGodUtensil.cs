@@ -151,6 +151,8 @@ public class UIGodUtensil : MonoBehaviour
 
         if (m_clones != null && m_clones.Count > 0)
         {
+            // A reveal still waiting from an earlier call stops, so one chain runs.
+            StopCoroutine("ShowAttr");
             _index = 0;
             bShowAttr = true;
         }

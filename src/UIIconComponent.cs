@@ -95,7 +95,7 @@ public class UIIconComponent : MonoBehaviour
 		}
 
 		// ranklv
-		if (m_ranklv == null)
+		if (m_ranklv == null || m_ranklv.Length == 0)
 		{			
 			Transform tRanklv = m_quality.transform.Find (_RANKLV);
 			if (tRanklv != null)
@@ -132,7 +132,7 @@ public class UIIconComponent : MonoBehaviour
 		// This overload leaves the drawing to UILogicHelper.m_SetIcon; the _b argument is never
 		// used.
 		UILogicHelper.m_SetIcon (_data.m_serverTypeid, _data.m_defineid, _data.m_num, this);
-		if (m_ranklv != null)
+		if (m_ranklv != null && m_ranklv.Length > 0)
 		{
 			for (int i = 0; i < m_ranklv.Length; i++)
 			{
@@ -206,6 +206,7 @@ public class UIIconComponent : MonoBehaviour
 		{
 			if (_data.m_num > 0)
 			{
+				m_count.gameObject.SetActive (true);
 				if (_data.m_icontype == EIconType.ITEM)
 				{
 					m_count.text = _preStr + _data.m_num.ToString ();
@@ -236,12 +237,16 @@ public class UIIconComponent : MonoBehaviour
 
 		if (m_hpbar != null)
 		{
-			// A positive HP value draws it normally, zero (within float epsilon) grays the icon
-			// and shows the dead label, and a negative value hides the bar.
+			// A positive HP value draws it normally and hides the dead label, zero (within float
+			// epsilon) grays the icon and shows the dead label, and a negative value hides the bar.
 			if (_data.m_hpPercent > 0)
 			{
 				m_hpbar.value = _data.m_hpPercent;
 				SetIconColor (EIconState.NORMAL);
+				if (m_dieLabel != null)
+				{
+					NGUITools.SetActive (m_dieLabel.gameObject, false);
+				}
 			}
 			else if (_data.m_hpPercent >= -float.Epsilon && _data.m_hpPercent <= float.Epsilon)
 			{

@@ -33,9 +33,8 @@ public class LeisureGrid : MonoBehaviour
 		if(m_gridItem == null)
 		{
 			m_gridItem = transform.Find("Grid/Leisure").gameObject;
-			// This lazy path activates the template, unlike Awake, so clones start active either
-			// way.
-			NGUITools.SetActive(m_gridItem,true);
+			// The template stays inactive here too, as in Awake.
+			NGUITools.SetActive(m_gridItem,false);
 		}
 
 		if(m_Grid == null)
@@ -66,14 +65,13 @@ public class LeisureGrid : MonoBehaviour
 	}
 	public void RemoveAll()
 	{
-		// The list is not cleared after Destroy, so it keeps references to destroyed clones until
-		// the next Awake.
 		if(m_clones != null)
 		{
 			foreach(GameObject go in m_clones)
 			{
 				Destroy(go);
 			}
+			m_clones.Clear();
 
 			m_Grid.keepWithinPanel = true;
 			m_Grid.repositionNow = true;

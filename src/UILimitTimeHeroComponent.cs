@@ -282,8 +282,15 @@ public class UILimitTimeHeroComponent : UIMaster
 	
 	protected override void OnClose (params object[] _args)
 	{
-		// Only the cache is dropped; the row objects stay under their grids, and later adds create
-		// new ones beside them.
+		// The rows are destroyed with the cache, so later adds create them again.
+		foreach(GameObject itemGo in m_rankRewardItemContainer.Values)
+		{
+			Destroy(itemGo);
+		}
+		foreach(GameObject itemGo in m_rankingItemContainer.Values)
+		{
+			Destroy(itemGo);
+		}
 		m_rankRewardItemContainer.Clear();
 		m_rankingItemContainer.Clear();
 

@@ -116,7 +116,8 @@ public class UILostCanyonComponent : UIMaster
             }
             else
             {
-                bool isTitan = m_isopen[i] != 0;
+                // A closed slot still turns the card back when it showed another face.
+                bool isTitan = m_isopen[i] != 0 || old_state != 0;
                 if (isTitan)
                 {
 					
@@ -225,6 +226,7 @@ public class UILostCanyonComponent : UIMaster
                 m_three.transform.eulerAngles = new Vector3(0, i, 0);
                 yield return new WaitForSeconds(time / 45);
             }
+            m_three.transform.eulerAngles = Vector3.zero;
 			if (isshow)
 			{
 				NGUITools.SetActive(m_invite.gameObject,ON_OFF);

@@ -23,4 +23,12 @@ public class UIMaskComponent : MonoBehaviour
 	void Start ()
 	{
 	}
+
+	/// <summary>
+	/// The texture Awake made goes with the mask.
+	/// </summary>
+	void OnDestroy ()
+	{
+		DestroyImmediate (m_texture.mainTexture);
+	}
 }

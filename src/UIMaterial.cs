@@ -77,8 +77,7 @@ public class UIMaterial : MonoBehaviour
     }
 
     /// <summary>
-    /// The atlas argument never takes effect, because the item atlas is set on the next assignment
-    /// either way.
+    /// The icon takes the atlas passed, or the item atlas when none is.
     /// </summary>
     public void SetItemData(ItemData _data, EState state, UIAtlas _atlas = null, string str = "")
     {

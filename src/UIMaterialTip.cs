@@ -190,6 +190,7 @@ public class UIMaterialTip : MonoBehaviour
                 NGUITools.SetActive(m_BtnOK, false);
                 NGUITools.SetActive(m_BtnMergeFormular, false);
                 NGUITools.SetActive(m_BtnEquip, true);
+                SetButtonEnable(m_BtnEquip, false);
                 break;
 
             case UIState.Merge:

@@ -21,8 +21,7 @@ public class UIMaterialsScroll : MonoBehaviour
 
     public void AddGridItem(List<UIMaterialIcon.ItemData> _list)
     {
-        // The old clones are destroyed, but the list itself is never cleared, so its destroyed
-        // entries keep growing with each refill.
+        // The old clones are destroyed and the list cleared before each refill.
         RemoveAll();
 
         if(null == m_gridItem)
@@ -83,6 +82,7 @@ public class UIMaterialsScroll : MonoBehaviour
             {
                 GameObject.Destroy(clone);
             }
+            m_clones.Clear();
             m_Grid.keepWithinPanel = true;
             m_Grid.Reposition();
             m_Grid.repositionNow = true;

@@ -177,14 +177,14 @@ public class UIMergeFormular : MonoBehaviour
         {
             return;
         }
-        // The old icons are destroyed but the list is never cleared, so later calls run Destroy
-        // again on objects already destroyed.
+        // The old icons are destroyed and the list cleared.
         if (m_clones != null && m_clones.Count != 0)
         {
             foreach (GameObject Obj2Destory in m_clones)
             {
                 Destroy(Obj2Destory);
             }
+            m_clones.Clear();
         }
 
         if (!m_MergeSequenceList.Contains(ID))
@@ -252,7 +252,7 @@ public class UIMergeFormular : MonoBehaviour
             m_clones.Add(mainIcon);
 
             // Left offset of the first ingredient, centring the row. With SubMaterialSize 80 and
-            // SubGap 16: 2 items give -48, 3 items -96, 4 items -4*(80+8) = -352.
+            // SubGap 16: 2 items give -48, 3 items -96, 4 items on the 96 step -144.
             int iPosx;
             if (num % 2 == 0)
             {
@@ -262,7 +262,7 @@ public class UIMergeFormular : MonoBehaviour
                 }
                 else
                 {
-                    iPosx = -num / 4 * (SubMaterialSize + SubGap_ / 2);
+                    iPosx = -num / 2 * 96 + 96 / 2;
                 }
             }
             else
@@ -290,10 +290,11 @@ public class UIMergeFormular : MonoBehaviour
                 }
             }
             // Second pass: when one ingredient fills several slots and the bag holds fewer than
-            // that, slots past the owned amount show zero owned. flag and numMax carry over
-            // between slots.
+            // that, slots past the owned amount show zero owned. numMax counts each ingredient's
+            // slots apart.
             uint flag = 0;
             uint numMax = 1;
+            Hashtable HTnumMax = new Hashtable();
             for (int i = 0; i < num; i++)
             {
                 uint HaveNum = 0;
@@ -304,12 +305,14 @@ public class UIMergeFormular : MonoBehaviour
                     if (((uint)HTsameMaterial[m_SubMaterialList[i]]) > 1)
                         if (flag > 0 && flag < ((uint)HTsameMaterial[m_SubMaterialList[i]]))
                         {
+                            numMax = HTnumMax.ContainsKey(m_SubMaterialList[i]) ? (uint)HTnumMax[m_SubMaterialList[i]] : 1;
                             if (numMax >= ((uint)HTsameMaterial[m_SubMaterialList[i]]))
                             {
                                 flag = 0;
                                 numMax = 1;
                             }
                             numMax++;
+                            HTnumMax[m_SubMaterialList[i]] = numMax;
                         }
                 }
                 HaveNum = flag;

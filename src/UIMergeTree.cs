@@ -47,12 +47,12 @@ public class UIMergeTree : MonoBehaviour
         {
             m_clones = new List<GameObject>();
         }
-        // Entries are destroyed but stay in the list, so each call runs Destroy again on objects
-        // destroyed earlier.
+        // Entries of the last call are destroyed and the list cleared.
         foreach (GameObject Obj2Destory in m_clones)
         {
             Destroy(Obj2Destory);
         }
+        m_clones.Clear();
         transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
 
         int height_v = len_v / 2;

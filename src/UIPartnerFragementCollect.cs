@@ -109,8 +109,7 @@ public class UIPartnerFragementCollect : MonoBehaviour
         m_ItemAttr.text = data.m_strAttr;
         m_Title.text = data.m_strTitle;
         m_genPath.AddGridItem(data.m_genPath);
-        // The tip is only ever switched on here, so it stays visible on later calls even when
-        // sources exist.
+        // The tip shows only when there are no sources.
         if (data.m_genPath.Count<1)
         {
             UILabel tip = base.gameObject.transform.Find("Background/GotProcess/Sprite/Scroll View/tip").GetComponent<UILabel>();
@@ -120,6 +119,10 @@ public class UIPartnerFragementCollect : MonoBehaviour
             {
                 tip.text = data.m_genPathTip;
             }
+        }
+        else
+        {
+            NGUITools.SetActive(base.gameObject.transform.Find("Background/GotProcess/Sprite/Scroll View/tip").gameObject, false);
         }
     }
 

@@ -164,7 +164,7 @@ public class UITreasureBoxItem : MonoBehaviour
 
     /// <summary>
     /// Forces tween group 1 and a 0.3 s duration. Only the forward play attaches ShowModel as the
-    /// finish callback.
+    /// finish callback; the backward play clears it.
     /// </summary>
     public void PlayTween(bool _b)
     {
@@ -182,6 +182,7 @@ public class UITreasureBoxItem : MonoBehaviour
         }
         else
         {
+            this.m_Tween.onFinished.Clear();
             this.m_Tween.Play(false);
         }
     }

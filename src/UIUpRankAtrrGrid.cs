@@ -64,8 +64,7 @@ public class UIUpRankAtrrGrid : MonoBehaviour
     }
 
     /// <summary>
-    /// Destroys earlier rows but never clears the list, so Destroy runs again on rows already
-    /// destroyed.
+    /// Destroys earlier rows and clears the list.
     /// </summary>
     public void RemoveAll()
     {
@@ -75,6 +74,7 @@ public class UIUpRankAtrrGrid : MonoBehaviour
             {
                 Destroy(Obj2Destory);
             }
+            m_clones.Clear();
             m_Grid.keepWithinPanel = true;
             m_Grid.Reposition();
         }

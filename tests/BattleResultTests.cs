@@ -111,9 +111,12 @@ public class BattleResultTests : SceneTest
 	[Fact]
 	public void TheHeroBarFillsLevelsUpAndFillsOnOverTime()
 	{
-		m_screen.Show(Args(Items(), Items(101), 0));
+		object[] args = Args(Items(), Items(101), 0);
+		args[17] = 3u;
+		m_screen.Show(args);
 		UIBattleResultItemComponent hero = m_screen.m_icons[0];
 		Assert.Equal("+200", hero.m_expLabel.text);
+		Assert.Equal("+3 ui_zhanling", m_screen.number[2].text + " " + m_screen.icon[2].spriteName);
 		Assert.False(m_screen.m_normalitem.activeSelf);
 
 		Host.Run(3f);

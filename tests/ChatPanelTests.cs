@@ -47,5 +47,8 @@ public class ChatPanelTests : SceneTest
 		Assert.Equal("Whisper to", ui.m_inputField.defaultText);
 		ui.m_listType.value = "World";
 		Assert.Equal("Say something", ui.m_inputField.defaultText);
+		ui.Init(callbacks);
+		ui.m_listType.value = "Private";
+		Assert.Equal("Whisper to", ui.m_inputField.defaultText);
 	}
 }

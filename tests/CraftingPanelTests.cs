@@ -57,7 +57,7 @@ public class CraftingPanelTests : SceneTest
 		ui.m_MaterialGotProcess = got.gameObject;
 		m_root.SetActive(true);
 
-		var subs = new Dictionary<uint, uint[]> { { 100, new uint[] { 200, 200, 300 } }, { 200, new uint[0] }, { 300, new uint[0] } };
+		var subs = new Dictionary<uint, uint[]> { { 100, new uint[] { 200, 200, 300 } }, { 200, new uint[0] }, { 300, new uint[0] }, { 400, new uint[] { 300, 300, 300, 300 } } };
 		ui.m_delegateGetSubMaterial = id => subs[id].ToList();
 		ui.m_delegateGetMaterilaIcon = id => id + 1;
 		ui.m_delegateGetNumInBag = id => id == 200 ? 1u : 5u;
@@ -65,7 +65,7 @@ public class CraftingPanelTests : SceneTest
 		ui.m_delegateGetItemQuality = id => 3;
 		ui.m_delegateGetCost = id => 50;
 		ui.m_delegateGetMoney = () => 40;
-		ui.m_delegateGetComposeNum = id => new uint[] { 1, 1, 2 };
+		ui.m_delegateGetComposeNum = id => new uint[] { 1, 1, 2, 1 };
 		ui.m_delegateGetGenPathData = id => new List<UIGenPathItem.Data>
 		{
 			new UIGenPathItem.Data(7, "Cave", "Open", true),
@@ -168,5 +168,8 @@ public class CraftingPanelTests : SceneTest
 		m_ui.ResetUI(100);
 		Host.Frame();
 		Assert.Empty(Under(Chain));
+		m_ui.m_delegateGetItemName = id => "Item" + id;
+		m_ui.ResetUI(400);
+		Assert.Equal(new[] { -184f, -88f, 8f, 104f }, Icons("Sprite/SubPos").Select(s => s.transform.localPosition.x));
 	}
 }

@@ -28,6 +28,7 @@ public class IconCellTests : SceneTest
 		m_icon = go.AddComponent<UIIconComponent>();
 		m_icon.m_dieLabel = Scene.Add<UILabel>(go, "die");
 		m_icon.m_dieLabel.gameObject.SetActive(false);
+		m_icon.m_ranklv = new UISprite[0];
 		go.SetActive(true);
 	}
 
@@ -50,6 +51,9 @@ public class IconCellTests : SceneTest
 		Assert.Equal(new[] { false, false, false, true, true, true, true }, Shown());
 		Assert.Equal(new[] { Color.gray, Color.gray, Color.gray }, new[] { icon.m_icon.color, icon.m_quality.color, icon.m_count.color });
 		Assert.Equal(0.3f, icon.m_mpbar.value);
+
+		icon.SetIconData(new IconData(12, 7, 4, EIconType.MONSTER, 0, 0, 0.6f, 0.3f));
+		Assert.False(icon.m_dieLabel.gameObject.activeSelf);
 	}
 
 	[Theory]
@@ -77,6 +81,13 @@ public class IconCellTests : SceneTest
 		Assert.Equal("8/40/6/True", drawn);
 		Assert.Equal(new[] { true, true, false }, Shown().Take(3));
 		Assert.Equal(20f, m_icon.m_ranklv[1].transform.localPosition.x);
+
+		GameObject bare = Scene.Root("Bare");
+		Scene.Add<UISprite>(bare, "icon");
+		UIIconComponent cell = Scene.Add<UISprite>(bare, "").gameObject.AddComponent<UIIconComponent>();
+		cell.m_ranklv = new UISprite[0];
+		cell.SetIconData(data, true);
+		Assert.Equal("8/40/6/False", drawn);
 	}
 
 	[Fact]
@@ -99,5 +110,9 @@ public class IconCellTests : SceneTest
 		Assert.Equal(new[] { "btn_gold", "btn_gold" }, new[] { button.pressedSprite, m_icon.m_quality.spriteName });
 		m_icon.SetButtonStateAtlas("btn_grey");
 		Assert.False(button.enabled);
+
+		m_icon.SetIconData(new IconData(1, 9, 2, EIconType.ITEM, 0), "x");
+		m_icon.SetIconData(new IconData(1, 9, 2, EIconType.ITEM, 4), "x");
+		Assert.True(m_icon.m_count.gameObject.activeSelf);
 	}
 }

@@ -140,8 +140,9 @@ public class LimitedTimeHeroTests : SceneTest
 		m_ui.AddRankRewardItem(2, 2, 2, "310 gems");
 		m_ui.Close();
 		Assert.False(m_root.activeSelf);
+		Host.Frame();
 		m_ui.Show();
 		m_ui.AddRankRewardItem(2, 2, 2, "320 gems");
-		Assert.Equal(new[] { "310 gems", "320 gems" }, Rows<UILimitHeroRankItem>(m_ui.m_rankRewardGrid).Select(x => x.m_lastLabel.text));
+		Assert.Equal(new[] { "320 gems" }, Rows<UILimitHeroRankItem>(m_ui.m_rankRewardGrid).Select(x => x.m_lastLabel.text));
 	}
 }

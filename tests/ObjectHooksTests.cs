@@ -48,6 +48,7 @@ public class ObjectHooksTests : SceneTest
 		List<string> steps = new List<string>();
 		ObjectBehaviour ob = Scene.Root("Obj").AddComponent<ObjectBehaviour>();
 		ob.AddStartDelegate(g => Steps(g, steps));
+		ob.AddStartDelegate(g => Steps(g, steps));
 		ObjectBehaviour other = Scene.Root("Other").AddComponent<ObjectBehaviour>();
 		ObjectBehaviour.CortStartDelegate removed = g => Steps(g, steps);
 		other.AddStartDelegate(removed);
@@ -55,7 +56,9 @@ public class ObjectHooksTests : SceneTest
 		Host.Frame();
 		Assert.Equal(new[] { "begin:Obj" }, steps);
 		Host.Run(0.4f);
-		Assert.Equal(new[] { "begin:Obj", "end" }, steps);
+		Assert.Equal(new[] { "begin:Obj", "end", "begin:Obj" }, steps);
+		Host.Run(0.4f);
+		Assert.Equal(4, steps.Count);
 	}
 
 	[Fact]
@@ -128,7 +131,9 @@ public class ObjectHooksTests : SceneTest
 			Wait(results, 2);
 			ob.AttachWWWGetFunction(url + "/missing", callback, null);
 			Wait(results, 3);
-			Assert.Equal(new[] { "True:hi", "True:POST a=1 t7", "False:404 Not Found" }, results);
+			ob.AttachWWWGetFunction(url + "/echo", callback, new Hashtable { { "X-Token", "g2" } });
+			Wait(results, 4);
+			Assert.Equal(new[] { "True:hi", "True:POST a=1 t7", "False:404 Not Found", "True:GET  g2" }, results);
 		}
 		finally
 		{

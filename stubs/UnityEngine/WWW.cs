@@ -18,10 +18,10 @@ namespace UnityEngine
 			m_task = Send(new HttpRequestMessage(HttpMethod.Get, url));
 		}
 
-		/// <summary>Posts the data with the headers given.</summary>
+		/// <summary>Posts the data with the headers given; with no data it is a GET with those headers.</summary>
 		public WWW(string url, byte[] postData, Hashtable headers)
 		{
-			HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, url);
+			HttpRequestMessage request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
 			request.Content = new ByteArrayContent(postData ?? new byte[0]);
 			if (headers != null)
 			{
