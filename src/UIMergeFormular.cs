@@ -285,7 +285,7 @@ public class UIMergeFormular : MonoBehaviour
                 }
                 else
                 {
-                    tmp++;
+                    tmp = (uint)HTsameMaterial[m_SubMaterialList[i]] + 1;
                     HTsameMaterial[m_SubMaterialList[i]] = tmp;
                 }
             }
