@@ -1,4 +1,4 @@
-// Job 45: GG_ItemAutoCenterCompoent spaces the active items evenly around the centre.
+// GG_ItemAutoCenterCompoent spaces the active items evenly around the centre.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Job 44: UICenterOnChild_ZX scales, colours and selects items by their distance from the panel's centre.
+// UICenterOnChild_ZX scales, colours and selects items by their distance from the panel's centre.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Job 29: UICharacterComponent wires head icons and level-up on Show, pulses the platform, and hides the limit-hero parts.
+// UICharacterComponent wires head icons and level-up on Show, pulses the platform, and hides the limit-hero parts.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Job 33: UIChatComponent wires its buttons from a callback table, the mask hides the blacklist, the channel picks the placeholder.
+// UIChatComponent wires its buttons from a callback table, the mask hides the blacklist, the channel picks the placeholder.
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Job 36: AutoCountDownNGUILabel counting down over the frames, and TestAutoCountDownUILabel's button.
+// AutoCountDownNGUILabel counting down over the frames, and TestAutoCountDownUILabel's button.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Job 19: UIMergeFormular with UIMaterialsScroll, UIMaterialIcon, UIGotProcess, UIGenPathItem and UIMergeTree.
+// UIMergeFormular with UIMaterialsScroll, UIMaterialIcon, UIGotProcess, UIGenPathItem and UIMergeTree.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

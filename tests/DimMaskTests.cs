@@ -1,4 +1,4 @@
-// Job 40: UIMaskComponent dims the screen and its collider follows the texture's size.
+// UIMaskComponent dims the screen and its collider follows the texture's size.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Job 24: UIPartnerFragementCollect shows a partner or item with progress or attributes, stars and sources; UIRankProgress.
+// UIPartnerFragementCollect shows a partner or item with progress or attributes, stars and sources; UIRankProgress.
 using System.Linq;
 using UnityEngine;
 using Xunit;

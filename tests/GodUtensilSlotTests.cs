@@ -1,4 +1,4 @@
-// Job 22: UIGodUtensil frames its item, toggles the enhance marks and effects, and reveals attribute lines one by one.
+// UIGodUtensil frames its item, toggles the enhance marks and effects, and reveals attribute lines one by one.
 using System.Linq;
 using UnityEngine;
 using Xunit;

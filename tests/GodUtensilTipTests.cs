@@ -1,4 +1,4 @@
-// Job 23: UIGodUtensilTip finds its widgets by scene path, fills them, and shows the level block on Start.
+// UIGodUtensilTip finds its widgets by scene path, fills them, and shows the level block on Start.
 using System;
 using UnityEngine;
 using Xunit;

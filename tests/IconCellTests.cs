@@ -1,4 +1,4 @@
-// Job 34: UIIconComponent fills its cell per icon type; the server overload, amount, colour and button setters.
+// UIIconComponent fills its cell per icon type; the server overload, amount, colour and button setters.
 using System.Linq;
 using CustomData_ZX;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Job 18: UIInviteFriendsComponent shows up to five friends with UIInviteFriendsItem and highlights at most one.
+// UIInviteFriendsComponent shows up to five friends with UIInviteFriendsItem and highlights at most one.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Job 30: UICommonTipComponent fills the tooltip, flips its backgrounds, shows the up or down one on Start, and moves.
+// UICommonTipComponent fills the tooltip, flips its backgrounds, shows the up or down one on Start, and moves.
 using UnityEngine;
 using Xunit;
 

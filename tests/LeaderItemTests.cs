@@ -1,4 +1,4 @@
-// Job 49: UISetLeaderItem shows the leader's quality, icon and frame.
+// UISetLeaderItem shows the leader's quality, icon and frame.
 using UnityEngine;
 using Xunit;
 

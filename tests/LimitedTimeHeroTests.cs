@@ -1,4 +1,4 @@
-// Job 26: UILimitTimeHeroComponent with UILimitHeroItemContainer, UILimitHeroRankItem and UILimitHeroScoreRankItem.
+// UILimitTimeHeroComponent with UILimitHeroItemContainer, UILimitHeroRankItem and UILimitHeroScoreRankItem.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Job 32: UILoadingComponent sizes its halves from UIRootScale_ZX and closes, then opens the curtain; the root scales by aspect.
+// UILoadingComponent sizes its halves from UIRootScale_ZX and closes, then opens the curtain; the root scales by aspect.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Job 27: UILostCanyonComponent shows its events and boss card, counts down in Update, flips the card and shows tips.
+// UILostCanyonComponent shows its events and boss card, counts down in Update, flips the card and shows tips.
 using System.Collections.Generic;
 using System.Linq;
 using CustomData_ZX;

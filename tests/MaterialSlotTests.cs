@@ -1,4 +1,4 @@
-// Job 21: UIMaterial shows an item by state, plays its tween and resets and hides itself when it ends.
+// UIMaterial shows an item by state, plays its tween and resets and hides itself when it ends.
 using UnityEngine;
 using Xunit;
 

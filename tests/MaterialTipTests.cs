@@ -1,4 +1,4 @@
-// Job 20: UIMaterialTip lays out its buttons by UIState, fills by item type and flag, expands, and floats texts.
+// UIMaterialTip lays out its buttons by UIState, fills by item type and flag, expands, and floats texts.
 using System;
 using System.Collections.Generic;
 using System.Linq;

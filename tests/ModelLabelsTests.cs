@@ -1,4 +1,4 @@
-// Job 48: UIModleShowComponent fills its name and tip labels.
+// UIModleShowComponent fills its name and tip labels.
 using UnityEngine;
 using Xunit;
 

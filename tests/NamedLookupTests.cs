@@ -1,4 +1,4 @@
-// Job 37: UIComponent finds the listed objects and their widgets by object name.
+// UIComponent finds the listed objects and their widgets by object name.
 using UnityEngine;
 using Xunit;
 

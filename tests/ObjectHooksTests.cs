@@ -1,4 +1,4 @@
-// Job 39: ObjectBehaviour's lifecycle hooks, start coroutine, WWW calls and lookups.
+// ObjectBehaviour's lifecycle hooks, start coroutine, WWW calls and lookups.
 using System;
 using System.Collections;
 using System.Collections.Generic;

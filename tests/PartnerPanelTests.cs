@@ -1,4 +1,4 @@
-// Job 28: UICharPanel wires its buttons on Show, runs the guide after 0.3 s, fills its labels and runs the exp panel.
+// UICharPanel wires its buttons on Show, runs the guide after 0.3 s, fills its labels and runs the exp panel.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Job 50: the plain panels wire their close button on Show and call back with false on Close.
+// the plain panels wire their close button on Show and call back with false on Close.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// Job 41: UIPopScale grows a window past its size on enable, then settles it.
+// UIPopScale grows a window past its size on enable, then settles it.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Job 42: UIPressScale shrinks a pressed button, widening its collider, and restores on release.
+// UIPressScale shrinks a pressed button, widening its collider, and restores on release.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Job 46: UIAutoRenameItem's Rename menu numbers the children in the order they are listed.
+// UIAutoRenameItem's Rename menu numbers the children in the order they are listed.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Job 43: UIRenderQueue sets the render queue of its own and its children's materials.
+// UIRenderQueue sets the render queue of its own and its children's materials.
 using UnityEngine;
 using Xunit;
 

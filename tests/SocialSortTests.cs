@@ -1,4 +1,4 @@
-// Job 51: CustomData_ZX.SocialItemData sorts ascending by power.
+// CustomData_ZX.SocialItemData sorts ascending by power.
 using System.Collections.Generic;
 using CustomData_ZX;
 using Xunit;

@@ -1,4 +1,4 @@
-// Job 47: AutoReplacetext fills its labels from their marks on Awake, and its editor menus.
+// AutoReplacetext fills its labels from their marks on Awake, and its editor menus.
 using System;
 using System.Collections.Generic;
 using System.IO;

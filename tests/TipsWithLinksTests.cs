@@ -1,4 +1,4 @@
-// Job 31: UIPopTipsComponent adds a row per tip; OpenMyURLFuncComponent takes the row's [url=...] link on a click and calls back.
+// UIPopTipsComponent adds a row per tip; OpenMyURLFuncComponent takes the row's [url=...] link on a click and calls back.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Job 35: UILogicHelper's rules and the hooks the game's systems fill.
+// UILogicHelper's rules and the hooks the game's systems fill.
 using System;
 using UnityEngine;
 using Xunit;

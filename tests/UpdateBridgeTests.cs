@@ -1,4 +1,4 @@
-// Job 38: MonoBridge runs its added delegates every frame until they are removed.
+// MonoBridge runs its added delegates every frame until they are removed.
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Job 25: UIUpgradeRankResult.ResetData per EResultType with UIHeadImg, UIStarLv and UIUpRankAtrrGrid; OK closes.
+// UIUpgradeRankResult.ResetData per EResultType with UIHeadImg, UIStarLv and UIUpRankAtrrGrid; OK closes.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
