@@ -107,7 +107,7 @@ public class MissionItem : MonoBehaviour
         }
         for (int i = 0; i < m_itemnum.Count; i++)
         {
-            NGUITools.SetActive(m_itemquality[i].gameObject, false);
+            NGUITools.SetActive(m_itemquality[i], false);
             m_itemnum[i].text = string.Empty;
         }
 
@@ -135,7 +135,7 @@ public class MissionItem : MonoBehaviour
                                 m_itemicon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                                 m_itemicon[i].spriteName = data.m_RewardList[i].m_icon;
                                 m_itemnum[i].text = "x" + data.m_RewardList[i].m_itemnum;
-                                m_itemquality[i].gameObject.SetActive(true);
+                                m_itemquality[i].SetActive(true);
                                 // Quality is appended to the sprite name; quality 3 gives
                                 // "uibox_itemquality03".
                                 m_itemquality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + data.m_RewardList[i].m_itemquality;
@@ -147,7 +147,7 @@ public class MissionItem : MonoBehaviour
                                 m_itemicon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Monsters");
                                 m_itemicon[i].spriteName = "icon_" + data.m_RewardList[i].m_icon;
                                 m_itemnum[i].text = "x" + data.m_RewardList[i].m_itemnum;
-                                m_itemquality[i].gameObject.SetActive(true);
+                                m_itemquality[i].SetActive(true);
                                 m_itemquality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + data.m_RewardList[i].m_itemquality;
                                 m_itemflag[i].gameObject.SetActive(true);
                                 m_itemflag[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
@@ -159,7 +159,7 @@ public class MissionItem : MonoBehaviour
                                 m_itemicon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
                                 m_itemicon[i].spriteName = data.m_RewardList[i].m_icon;
                                 m_itemnum[i].text = "x" + data.m_RewardList[i].m_itemnum;
-                                m_itemquality[i].gameObject.SetActive(true); 
+                                m_itemquality[i].SetActive(true); 
                                 m_itemquality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + data.m_RewardList[i].m_itemquality;
                                 m_itemflag[i].gameObject.SetActive(true);
                                 m_itemflag[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");

@@ -77,12 +77,12 @@ public class UIBattleResultComponent : UIMaster
 	
 	public DelegateShowTips m_delegateShowTips;
 	
-	private List<UITreasureBoxItem.TreasureBoxItemData> _list = null;
-	private List<UITreasureBoxItem.TreasureBoxItemData> _list2 = null;
+	private List<UITreasureBoxItem.TreasureBoxItemData> _normalList = null;
+	private List<UITreasureBoxItem.TreasureBoxItemData> _skillList = null;
 	
 	void ShowStars()
 	{
-		NGUITools.SetActive(m_stars.gameObject, true);
+		NGUITools.SetActive(m_stars, true);
 
 		for (int i = 0; i < m_starsNum; i++)
 		{
@@ -136,44 +136,44 @@ public class UIBattleResultComponent : UIMaster
 		m_normalStr.text	= LogicHelper.GetUIStringById("BASIC_REWARD");
 		m_skillStr.text		= LogicHelper.GetUIStringById("SKILL_REWARD");
 
-		List<EventDelegate.Callback> list = (List<EventDelegate.Callback>)_args[0];
-        // The mask and the quit button share list[0], so tapping anywhere after the delay acts
+		List<EventDelegate.Callback> callbacks = (List<EventDelegate.Callback>)_args[0];
+        // The mask and the quit button share callbacks[0], so tapping anywhere after the delay acts
         // like quit.
-        EventDelegate.Add(m_mask.onClick, list[0]);
-        EventDelegate.Add(m_btn_quit.onClick, list[0]);
-		EventDelegate.Add(m_btn_share.onClick, list[3]);
-		EventDelegate.Add(m_btn_next.onClick, list[1]);
-		EventDelegate.Add(m_btn_again.onClick, list[2]);
+        EventDelegate.Add(m_mask.onClick, callbacks[0]);
+        EventDelegate.Add(m_btn_quit.onClick, callbacks[0]);
+		EventDelegate.Add(m_btn_share.onClick, callbacks[3]);
+		EventDelegate.Add(m_btn_next.onClick, callbacks[1]);
+		EventDelegate.Add(m_btn_again.onClick, callbacks[2]);
 
-		_list = (List<UITreasureBoxItem.TreasureBoxItemData>)_args[1];
-		_list2 = (List<UITreasureBoxItem.TreasureBoxItemData>)_args[10];
+		_normalList = (List<UITreasureBoxItem.TreasureBoxItemData>)_args[1];
+		_skillList = (List<UITreasureBoxItem.TreasureBoxItemData>)_args[10];
 		
 		// Only the first six rewards of each list are shown; slot i is visible exactly when the
 		// list has an entry at i.
 		for (int i = 0; i < _MAXITEMNUM; i++)
 		{
-			if (i < _list.Count)
+			if (i < _normalList.Count)
 			{
-				m_normalitems[i].SetItemData(_list[i]);
+				m_normalitems[i].SetItemData(_normalList[i]);
 				m_normalitems[i].m_EventListener.onPress = OnPressNormal;
 			}
-			if (i < _list2.Count)
+			if (i < _skillList.Count)
 			{
-				m_skillitems[i].SetItemData(_list2[i]);
+				m_skillitems[i].SetItemData(_skillList[i]);
 				m_skillitems[i].gameObject.GetComponent<UIEventListener>().onPress = OnPressSkill;
 			}
 			
-			NGUITools.SetActive(m_normalitems[i].gameObject, i < _list.Count);
-			NGUITools.SetActive(m_skillitems[i].gameObject, i < _list2.Count);
+			NGUITools.SetActive(m_normalitems[i].gameObject, i < _normalList.Count);
+			NGUITools.SetActive(m_skillitems[i].gameObject, i < _skillList.Count);
 		}
 		
 		// An empty list hides its whole reward group, including its heading.
-		if (_list.Count == 0)
+		if (_normalList.Count == 0)
 		{
 			m_normalitem.SetActive(false);
 		}
 		
-		if (_list2.Count == 0)
+		if (_skillList.Count == 0)
 		{
 			m_skillitem.SetActive(false);
 		} 
@@ -269,15 +269,15 @@ public class UIBattleResultComponent : UIMaster
 		
 		uint exp = (uint)_args[3];
 		// 左侧英雄显示
-		List<FormationItemData> list2 = (List<FormationItemData>)_args[5];
-		List<CTarData> list3 = (List<CTarData>)_args[6];
-		// list3 is indexed alongside list2, so it must hold at least as many entries as the shown
+		List<FormationItemData> heroList = (List<FormationItemData>)_args[5];
+		List<CTarData> heroExpList = (List<CTarData>)_args[6];
+		// heroExpList is indexed alongside heroList, so it must hold at least as many entries as the shown
 		// heroes.
 		for (int i = 0; i < m_icons.Length; i ++ )
 		{
-			if(i < list2.Count)
+			if(i < heroList.Count)
 			{
-				m_icons[i].SetItemData(exp, list2[i], list3[i]);
+				m_icons[i].SetItemData(exp, heroList[i], heroExpList[i]);
 			}
 		}
 
@@ -333,17 +333,17 @@ public class UIBattleResultComponent : UIMaster
 
 		// Each group starts from its current position and keeps the target x but returns to the
 		// start y, so only the horizontal move animates.
-		TweenPosition t1 = m_normalitem.GetComponent<TweenPosition>();
-		TweenPosition t2 = m_skillitem.GetComponent<TweenPosition>();
+		TweenPosition normalTween = m_normalitem.GetComponent<TweenPosition>();
+		TweenPosition skillTween = m_skillitem.GetComponent<TweenPosition>();
 
-		t1.SetStartToCurrentValue();
-		t1.to.y = t1.from.y;
+		normalTween.SetStartToCurrentValue();
+		normalTween.to.y = normalTween.from.y;
 
-		t2.SetStartToCurrentValue();
-		t2.to.y = t2.from.y;
+		skillTween.SetStartToCurrentValue();
+		skillTween.to.y = skillTween.from.y;
 		
-		t1.enabled = true;
-        t2.enabled = true;
+		normalTween.enabled = true;
+        skillTween.enabled = true;
 	}
 
 	private void Start()
@@ -399,7 +399,7 @@ public class UIBattleResultComponent : UIMaster
         }
 	}
 
-	void OnPressNormal(GameObject obj, bool b)
+	void OnPressNormal(GameObject obj, bool isPressed)
 	{
 		int length = m_normalitems.Length;
 		for (int i = 0; i < length; i++)
@@ -408,19 +408,19 @@ public class UIBattleResultComponent : UIMaster
 			{
 				// The slot index maps straight into the data list; it lines up because only slots
 				// below the list count are active and receive presses.
-				m_delegateShowTips(_list[i].m_defineid, b);
+				m_delegateShowTips(_normalList[i].m_defineid, isPressed);
 			}
 		}
 	}
 
-	void OnPressSkill(GameObject obj, bool b)
+	void OnPressSkill(GameObject obj, bool isPressed)
 	{
 		int length = m_skillitems.Length;
 		for (int i = 0; i < length; i++)
 		{
 			if (obj == m_skillitems[i].gameObject)
 			{
-				m_delegateShowTips(_list2[i].m_defineid, b);
+				m_delegateShowTips(_skillList[i].m_defineid, isPressed);
 			}
 		}
 	}

@@ -37,7 +37,7 @@ public class UICarnivalProject : MonoBehaviour
     public void SetUIData(CElementStruct data)
     { 
         text_proname.text = data.m_Name;
-        NGUITools.SetActive(m_redpoint.gameObject, data.m_show);
+        NGUITools.SetActive(m_redpoint, data.m_show);
         project.transform.GetComponent<UIEventListener>().onClick = Select;
         m_data = data;
     }

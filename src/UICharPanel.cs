@@ -155,11 +155,11 @@ public class UICharPanel : UIMaster
         m_expMask.GetComponent<UIEventListener>().onClick = CloseExpPanel;
     }
 
-    IEnumerator Init1()
+    IEnumerator ResetToggles()
     {
-        foreach (UIToggle _god in m_toggle)
+        foreach (UIToggle toggle in m_toggle)
         {
-            NGUITools.SetActive(_god.gameObject, true);
+            NGUITools.SetActive(toggle.gameObject, true);
         }
 
         Debug.Log("reset Toggle!");
@@ -179,7 +179,7 @@ public class UICharPanel : UIMaster
 
     protected override void OnUpdate()
     {
-        if (b_show == true)
+        if (b_show)
         {
         }
         
@@ -196,7 +196,7 @@ public class UICharPanel : UIMaster
         }
         
 
-        StartCoroutine(Init1());
+        StartCoroutine(ResetToggles());
 
         yield return new WaitForSeconds(0.3f);
         
@@ -392,22 +392,22 @@ public class UICharPanel : UIMaster
                 // tick, that takes about 5 ticks.
                 while (data.m_CurExp < data.m_AddExp)
                 {
-                    int tempNum = data.m_AddExp - data.m_CurExp;
-                    if (tempNum <= 100)
+                    int expGap = data.m_AddExp - data.m_CurExp;
+                    if (expGap <= 100)
                     {
                         data.m_CurExp += 11;
                     }
-                    else if (tempNum <= 1000)
+                    else if (expGap <= 1000)
                     {
                        
                         data.m_CurExp += 111;
                     }
-                    else if (tempNum <= 10000)
+                    else if (expGap <= 10000)
                     {
                        
                         data.m_CurExp += 1111;
                     }
-                    else if (tempNum <= 100000)
+                    else if (expGap <= 100000)
                     {
                         data.m_CurExp += 11111;
                     }

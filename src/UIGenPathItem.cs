@@ -34,7 +34,7 @@ public class UIGenPathItem : MonoBehaviour
         m_id = data.m_id;
         m_isDup = data.m_isDup;
         m_state.text = data.m_strState;
-        if (data.m_state == true)
+        if (data.m_state)
         {
             m_dupLinebg.spriteName = "uibtn5_normal";
         }

@@ -53,7 +53,7 @@ public class UILogicHelper : MonoBehaviour
             return m_delegateGetQualityColor(_quality, _isPartner);
         }
         uint qlt = _quality;
-        if (_isPartner == true)
+        if (_isPartner)
         {
             qlt = GetPartnerQuality(_quality, true);
         }
@@ -114,11 +114,11 @@ public class UILogicHelper : MonoBehaviour
             return m_delegateGetQualityColorMore(_str, _quality, _General, _isPartner);
         }
         uint nQuality = _quality;
-        if (_isPartner == true)
+        if (_isPartner)
         {
             nQuality = GetPartnerQuality(_quality, true);
         }
-        if (_General == true)
+        if (_General)
         {
 
             // General mode resets to explicit white after the text. The other mode pops the colour
@@ -199,8 +199,7 @@ public class UILogicHelper : MonoBehaviour
 
     public static UIAtlas GetAtlasByName(string name)
     {
-         UIAtlas ia=   m_delegateGetAtlasByName(name);
-         return ia;
+         return m_delegateGetAtlasByName(name);
     }
     /// <summary>
     /// Each atlas is looked up only once; later calls keep the cached references.
