@@ -51,12 +51,12 @@ public class GG_ItemAutoCenterCompoent : MonoBehaviour {
 	{
 		if(m_item.Length<2)
 			return 0;
-		float distance1 = Vector3.Distance(m_item[0].transform.localPosition,m_item[1].transform.localPosition);
+		float minDistance = Vector3.Distance(m_item[0].transform.localPosition,m_item[1].transform.localPosition);
 		for(int i=2;i<m_item.Length;i++)
 		{
-			float distance2 = Vector3.Distance(m_item[i-1].transform.localPosition,m_item[i].transform.localPosition);
-			distance1=distance1<=distance2?distance1:distance2;
+			float neighbourDistance = Vector3.Distance(m_item[i-1].transform.localPosition,m_item[i].transform.localPosition);
+			minDistance=minDistance<=neighbourDistance?minDistance:neighbourDistance;
 		}
-		return distance1;
+		return minDistance;
 	}
 }

@@ -91,12 +91,9 @@ public class UIBattleResultItemComponent : MonoBehaviour
 		
 		m_icon.SetIconData(_fd.m_icon, "Lv.");
 
-		uint cur = _fd.m_curExp;
-		uint next = _fd.m_nextExp;
-
 		lv = (int)_fd.m_level;
 		_lv.text = "lv." + _fd.m_level;
-		m_expBar.value = (float)cur / (float)next;
+		m_expBar.value = (float)_fd.m_curExp / (float)_fd.m_nextExp;
 
 		if(_fd.m_level == _cd.m_lv)
 		{
@@ -119,7 +116,7 @@ public class UIBattleResultItemComponent : MonoBehaviour
 			m_tarExp = _fd.m_curExp + _exp;
 		}
 
-		m_expBarStr.text = _fd.m_curExp + "/" + next;
+		m_expBarStr.text = _fd.m_curExp + "/" + _fd.m_nextExp;
 		curExp = _fd.m_curExp;
 
 		m_maxNextExp = _cd.m_nextExp;

@@ -81,15 +81,15 @@ public class UICarnivalProjectGrid : MonoBehaviour {
 	/// </summary>
 	public void SelectActive(uint id)
 	{
-		foreach(GameObject cg in m_clones)
+		foreach(GameObject clone in m_clones)
 		{
             // Entries destroyed in the meantime compare equal to null in Unity and are skipped.
-            if (cg == null)
+            if (clone == null)
             {
                 continue;
             }
 
-			UICarnivalProject project = cg.GetComponent<UICarnivalProject>();
+			UICarnivalProject project = clone.GetComponent<UICarnivalProject>();
 			if(project.GetData().m_Guid == id)
 			{
 				NGUITools.SetActive(project.m_select.gameObject, true);

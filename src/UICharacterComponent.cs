@@ -106,7 +106,7 @@ public class UICharacterComponent : UIMaster
     public void AdjustLimitHeroTimeInfoUI(bool state)
     {
         NGUITools.SetActive(m_btnZhanHun.gameObject, state);
-        NGUITools.SetActive(m_ZDL.gameObject, state);
+        NGUITools.SetActive(m_ZDL, state);
         NGUITools.SetActive(m_ZDLChangeEffect.gameObject, state);
         NGUITools.SetActive(transform.FindChild("Container/Info/icon").gameObject, state);
         NGUITools.SetActive(transform.FindChild("Container/Info/Level").gameObject, state);

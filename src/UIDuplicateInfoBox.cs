@@ -268,11 +268,11 @@ public class UIDuplicateInfoBox : UIMaster
     /// </summary>
     public void Init(UIEventListener.BoolDelegate _onPressIcon,List<string> _str)
     {
-        ((UILabel)transform.Find("BG/normaldup/btn_Start/Label").GetComponent<UILabel>()).text = _str[0];
-        ((UILabel)transform.Find("BG/Info/power").GetComponent<UILabel>()).text =_str[1];
-        ((UILabel)transform.Find("BG/Info/monster/Label").GetComponent<UILabel>()).text = _str[3];
-        ((UILabel)transform.Find("BG/Info/item/Label").GetComponent<UILabel>()).text = _str[4];
-        ((UILabel)transform.Find("BG/normaldup/Clear/btn_Clear_1/Label").GetComponent<UILabel>()).text = _str[5];
+        transform.Find("BG/normaldup/btn_Start/Label").GetComponent<UILabel>().text = _str[0];
+        transform.Find("BG/Info/power").GetComponent<UILabel>().text =_str[1];
+        transform.Find("BG/Info/monster/Label").GetComponent<UILabel>().text = _str[3];
+        transform.Find("BG/Info/item/Label").GetComponent<UILabel>().text = _str[4];
+        transform.Find("BG/normaldup/Clear/btn_Clear_1/Label").GetComponent<UILabel>().text = _str[5];
         m_countLabel.text = _str[2];
         _clear = _str[6];
         // Until OnShow runs, the sweep button shows ten as a default.

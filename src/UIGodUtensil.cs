@@ -68,10 +68,10 @@ public class UIGodUtensil : MonoBehaviour
     /// </summary>
     public void SetItemData(ItemData _data, bool bEnhance = false)
     {
-        string[] _item = _data.m_itemname.Split('+');
-        if (_item.Length > 1)
+        string[] nameParts = _data.m_itemname.Split('+');
+        if (nameParts.Length > 1)
         {
-            m_ItemBG.spriteName = "uibox_sqquality0" + _data.m_quality.ToString() + "_" + _item[1].ToString();
+            m_ItemBG.spriteName = "uibox_sqquality0" + _data.m_quality.ToString() + "_" + nameParts[1].ToString();
         }
         else
         {
@@ -185,7 +185,7 @@ public class UIGodUtensil : MonoBehaviour
             m_clones[_index].GetComponent<TweenPosition>().ResetToBeginning();
             m_clones[_index].GetComponent<TweenAlpha>().ResetToBeginning();
             m_clones[_index].GetComponent<UITweener>().Play(true);
-            NGUITools.SetActive(m_clones[_index].gameObject, true);
+            NGUITools.SetActive(m_clones[_index], true);
             _index++;
             bShowAttr = true;
         }

@@ -148,16 +148,16 @@ public class LeisureItem : MonoBehaviour
 		// reach it through the data.
 		data.m_Texture = m_bg;
 		NGUITools.SetActive(text_LeisureLevel.gameObject, data.m_show);
-		NGUITools.SetActive(m_redpoint.gameObject, data.m_showredpoint);
+		NGUITools.SetActive(m_redpoint, data.m_showredpoint);
 		
 		// The literal name "null" marks a locked entry: the unlock overlay shows, and the title,
 		// level and bottom parts are hidden.
 		if(data.m_name == "null")
 		{
-			NGUITools.SetActive(m_unlock.gameObject, true);
-			NGUITools.SetActive(m_title.gameObject, false);
+			NGUITools.SetActive(m_unlock, true);
+			NGUITools.SetActive(m_title, false);
 			NGUITools.SetActive(text_LeisureLevel.gameObject, false);
-			NGUITools.SetActive(m_bottom.gameObject, false);
+			NGUITools.SetActive(m_bottom, false);
 		}
 		m_data = data;
 	}

@@ -78,13 +78,13 @@ public class UILimitTimeHeroComponent : UIMaster
 		GameObject rewardItemGo = null;
 		// Ids up to 3 use the medal template and higher ids use the plain one, matching the icon
 		// split in UILimitHeroRankItem.
-		GameObject m_needRewardItemClone = GetNeedRewardItemCloneByID(id);
+		GameObject rewardItemTemplate = GetNeedRewardItemCloneByID(id);
 
 		// Items are cached by id; a later call with the same id updates the existing row instead
 		// of creating a duplicate.
 		if(m_rankRewardItemContainer.ContainsKey(id) == false)
 		{
-			rewardItemGo = NGUITools.AddChild(m_rankRewardGrid.gameObject, m_needRewardItemClone);
+			rewardItemGo = NGUITools.AddChild(m_rankRewardGrid.gameObject, rewardItemTemplate);
 			m_rankRewardItemContainer[id] = rewardItemGo;
 		}
 		else
@@ -98,22 +98,21 @@ public class UILimitTimeHeroComponent : UIMaster
 
 	public void AddRankingItem(uint id, string name, uint score)
 	{
-		GameObject rewardItemGo = null;
-		GameObject m_needRewardItemClone = m_scroeRankItem;
+		GameObject rankingItemGo = null;
 		
 		// The same cache by rank; a row's id is both its key and the rank it shows.
 		if(m_rankingItemContainer.ContainsKey(id) == false)
 		{
-			rewardItemGo = NGUITools.AddChild(m_scroeRankGrid.gameObject, m_needRewardItemClone);
-			m_rankingItemContainer[id] = rewardItemGo;
+			rankingItemGo = NGUITools.AddChild(m_scroeRankGrid.gameObject, m_scroeRankItem);
+			m_rankingItemContainer[id] = rankingItemGo;
 		}
 		else
 		{
-			rewardItemGo = m_rankingItemContainer[id] as GameObject;
+			rankingItemGo = m_rankingItemContainer[id] as GameObject;
 		}
 		
-		NGUITools.SetActive(rewardItemGo, true);
-		rewardItemGo.GetComponent<UILimitHeroScoreRankItem>().SetContent(id,name,score);
+		NGUITools.SetActive(rankingItemGo, true);
+		rankingItemGo.GetComponent<UILimitHeroScoreRankItem>().SetContent(id,name,score);
 	}
 
 	private GameObject GetNeedRewardItemCloneByID( uint id )

@@ -85,9 +85,9 @@ public class UILoginComponent : MonoBehaviour
         UIEventListener.Get(btn_Login.gameObject).onPress = LoginPress;
     }
 
-    void LoginPress(GameObject o, bool b)
+    void LoginPress(GameObject go, bool isPressed)
     {
-        if (b)
+        if (isPressed)
         {
             Color c = new Color(52f / 255, 52f / 255, 52f / 255);
             TweenColor.Begin(text_Login.gameObject, 0.2f, c);

@@ -77,7 +77,7 @@ public class UIMergeFormular : MonoBehaviour
     /// Click on an ingredient or chain icon: rebuild the panel around that item, which extends or
     /// trims the chain.
     /// </summary>
-    void Func(GameObject obj)
+    void OnMaterialIconClick(GameObject obj)
     {
         uint _defineid = obj.GetComponent<UIMaterialIcon>().GetDefineID();
         ResetUI(_defineid);
@@ -201,9 +201,6 @@ public class UIMergeFormular : MonoBehaviour
         SetMaterialName(m_delegateGetItemName(ID), m_delegateGetItemQuality(ID));
         SetCost(m_delegateGetCost(ID));
 
-        int SubGap_ = SubGap;
-        int SequenceGap_ = SequenceGap;
-
         List<UIMaterialIcon.ItemData> _listdata = new List<UIMaterialIcon.ItemData>();
         for (int i = 0; i < m_MergeSequenceList.Count; i++)
         {
@@ -212,14 +209,14 @@ public class UIMergeFormular : MonoBehaviour
                 UILogicHelper.GetItemBgType(Guid.Empty, m_MergeSequenceList[i]), UILogicHelper.GetItemFlagType(Guid.Empty, m_MergeSequenceList[i]));
             _listdata.Add(_data);
         }
-        m_MaterialsScroll.GetComponent<UIMaterialsScroll>().SetDelegateFunc(Func);
+        m_MaterialsScroll.GetComponent<UIMaterialsScroll>().SetDelegateFunc(OnMaterialIconClick);
         m_MaterialsScroll.GetComponent<UIMaterialsScroll>().AddGridItem(_listdata);
 
         // A null result here throws; an empty list means the item cannot be crafted and only its
         // sources are shown.
         m_SubMaterialList = m_delegateGetSubMaterial(ID);
-        int num = m_SubMaterialList.Count;
-        if (num == 0)
+        int subMaterialCount = m_SubMaterialList.Count;
+        if (subMaterialCount == 0)
         {
             AdjustUI(UIState.GenPath);
             NGUITools.SetActive(m_cost.gameObject, false);
@@ -242,8 +239,8 @@ public class UIMergeFormular : MonoBehaviour
             _data = new UIMaterialIcon.ItemData(ID, m_delegateGetMaterilaIcon(ID), m_delegateGetItemQuality(ID), UILogicHelper.GetItemBgType(Guid.Empty, ID), UILogicHelper.GetItemFlagType(Guid.Empty, ID));
             mainIcon.GetComponent<UIMaterialIcon>().SetItemData(_data, false);
 
-            transform.Find("Sprite/MergePos").transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
-            mainIcon.transform.parent = transform.Find("Sprite/MergePos").transform;
+            transform.Find("Sprite/MergePos").localScale = new UnityEngine.Vector3(1f, 1f, 1f);
+            mainIcon.transform.parent = transform.Find("Sprite/MergePos");
             mainIcon.transform.localPosition = new Vector3(-40, 0, 0);
             mainIcon.transform.localScale = new UnityEngine.Vector3(1, 1, 1);
 
@@ -254,102 +251,102 @@ public class UIMergeFormular : MonoBehaviour
             // Left offset of the first ingredient, centring the row. With SubMaterialSize 80 and
             // SubGap 16: 2 items give -48, 3 items -96, 4 items on the 96 step -144.
             int iPosx;
-            if (num % 2 == 0)
+            if (subMaterialCount % 2 == 0)
             {
-                if (num < 4)
+                if (subMaterialCount < 4)
                 {
-                    iPosx = -num / 2 * (SubMaterialSize + SubGap_) + (SubMaterialSize + SubGap_) / 2;
+                    iPosx = -subMaterialCount / 2 * (SubMaterialSize + SubGap) + (SubMaterialSize + SubGap) / 2;
                 }
                 else
                 {
-                    iPosx = -num / 2 * 96 + 96 / 2;
+                    iPosx = -subMaterialCount / 2 * 96 + 96 / 2;
                 }
             }
             else
             {
-                iPosx = -num / 2 * (SubMaterialSize + SubGap_);
+                iPosx = -subMaterialCount / 2 * (SubMaterialSize + SubGap);
             }
 
-            // ComposeNums is indexed in step with m_SubMaterialList, so it needs at least num
+            // ComposeNums is indexed in step with m_SubMaterialList, so it needs at least subMaterialCount
             // entries.
             uint[] ComposeNums = m_delegateGetComposeNum(ID);
             // First pass: for each distinct ingredient, count how many slots it fills.
             Hashtable HTsameMaterial = new Hashtable();
-            uint tmp = 0;
-            for (int i = 0; i < num; i++)
+            uint slotCount = 0;
+            for (int i = 0; i < subMaterialCount; i++)
             {
                 if (!HTsameMaterial.ContainsKey(m_SubMaterialList[i]))
                 {
-                    tmp = 1;
-                    HTsameMaterial.Add(m_SubMaterialList[i], tmp);
+                    slotCount = 1;
+                    HTsameMaterial.Add(m_SubMaterialList[i], slotCount);
                 }
                 else
                 {
-                    tmp = (uint)HTsameMaterial[m_SubMaterialList[i]] + 1;
-                    HTsameMaterial[m_SubMaterialList[i]] = tmp;
+                    slotCount = (uint)HTsameMaterial[m_SubMaterialList[i]] + 1;
+                    HTsameMaterial[m_SubMaterialList[i]] = slotCount;
                 }
             }
             // Second pass: when one ingredient fills several slots and the bag holds fewer than
             // that, slots past the owned amount show zero owned. numMax counts each ingredient's
             // slots apart.
-            uint flag = 0;
+            uint numInBag = 0;
             uint numMax = 1;
             Hashtable HTnumMax = new Hashtable();
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < subMaterialCount; i++)
             {
                 uint HaveNum = 0;
-                if (HTsameMaterial.ContainsKey(m_SubMaterialList[i]) == true)
+                if (HTsameMaterial.ContainsKey(m_SubMaterialList[i]))
                 {
-                    flag = m_delegateGetNumInBag(m_SubMaterialList[i]);
+                    numInBag = m_delegateGetNumInBag(m_SubMaterialList[i]);
 
                     if (((uint)HTsameMaterial[m_SubMaterialList[i]]) > 1)
-                        if (flag > 0 && flag < ((uint)HTsameMaterial[m_SubMaterialList[i]]))
+                        if (numInBag > 0 && numInBag < ((uint)HTsameMaterial[m_SubMaterialList[i]]))
                         {
                             numMax = HTnumMax.ContainsKey(m_SubMaterialList[i]) ? (uint)HTnumMax[m_SubMaterialList[i]] : 1;
                             if (numMax >= ((uint)HTsameMaterial[m_SubMaterialList[i]]))
                             {
-                                flag = 0;
+                                numInBag = 0;
                                 numMax = 1;
                             }
                             numMax++;
                             HTnumMax[m_SubMaterialList[i]] = numMax;
                         }
                 }
-                HaveNum = flag;
+                HaveNum = numInBag;
                 //创建ICON
-                GameObject tmpgo = Instantiate(_ICON) as GameObject;
+                GameObject subIcon = Instantiate(_ICON) as GameObject;
                 _data = new UIMaterialIcon.ItemData(m_SubMaterialList[i], m_delegateGetMaterilaIcon(m_SubMaterialList[i]),
                     m_delegateGetItemQuality(m_SubMaterialList[i]),
                     UILogicHelper.GetItemBgType(Guid.Empty, m_SubMaterialList[i]), UILogicHelper.GetItemFlagType(Guid.Empty, m_SubMaterialList[i]));
-                tmpgo.GetComponent<UIMaterialIcon>().SetItemData(_data, false);
-                tmpgo.GetComponent<UIMaterialIcon>().SetNum(HaveNum, ComposeNums[i]);
+                subIcon.GetComponent<UIMaterialIcon>().SetItemData(_data, false);
+                subIcon.GetComponent<UIMaterialIcon>().SetNum(HaveNum, ComposeNums[i]);
 
-                transform.Find("Sprite/SubPos").transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
-                tmpgo.transform.parent = transform.Find("Sprite/SubPos").transform;
+                transform.Find("Sprite/SubPos").localScale = new UnityEngine.Vector3(1f, 1f, 1f);
+                subIcon.transform.parent = transform.Find("Sprite/SubPos");
 
                 // Four or more ingredients use a fixed 96-unit step, whatever SubMaterialSize and
                 // SubGap are.
-                if (num < 4)
+                if (subMaterialCount < 4)
                 {
-                    tmpgo.transform.localPosition = new Vector3(iPosx + i * (SubMaterialSize + SubGap_) - 40, 0, 0);
+                    subIcon.transform.localPosition = new Vector3(iPosx + i * (SubMaterialSize + SubGap) - 40, 0, 0);
                 }
                 else
                 {
-                    tmpgo.transform.localPosition = new Vector3(iPosx + i * 96 - 40, 0, 0);
+                    subIcon.transform.localPosition = new Vector3(iPosx + i * 96 - 40, 0, 0);
                 }
-                tmpgo.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
+                subIcon.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
 
-                if (tmpgo.transform.gameObject.GetComponent<UIEventListener>() == null)
+                if (subIcon.GetComponent<UIEventListener>() == null)
                 {
-                    tmpgo.transform.gameObject.AddComponent<UIEventListener>();
+                    subIcon.AddComponent<UIEventListener>();
                 }
-                tmpgo.transform.gameObject.GetComponent<UIEventListener>().onClick = Func;
-                NGUITools.SetActive(tmpgo, true);
-                m_clones.Add(tmpgo);
+                subIcon.GetComponent<UIEventListener>().onClick = OnMaterialIconClick;
+                NGUITools.SetActive(subIcon, true);
+                m_clones.Add(subIcon);
             }
 
             //创建分支
-            m_MergeTree.GetComponent<UIMergeTree>().DrawBranch(MergeTreeHeight, -iPosx * 2, num);
+            m_MergeTree.GetComponent<UIMergeTree>().DrawBranch(MergeTreeHeight, -iPosx * 2, subMaterialCount);
 
         }
 
@@ -361,14 +358,14 @@ public class UIMergeFormular : MonoBehaviour
     /// </summary>
     public void SetCost(uint cost)
     {
-        string arg = "[00ff00]";
+        string colorTag = "[00ff00]";
         if ((m_delegateGetMoney!=null)&&(cost > m_delegateGetMoney()))
         {
-            arg = "[ff0000]";
+            colorTag = "[ff0000]";
         }
         if (m_cost != null)
         {
-            m_cost.text = LogicHelper.GetUIStringById("HECHENGHUAFEI") + "     " + arg + cost.ToString();
+            m_cost.text = LogicHelper.GetUIStringById("HECHENGHUAFEI") + "     " + colorTag + cost.ToString();
         }
     }
     public void SetMaterialName(string name, uint _color)

@@ -61,7 +61,7 @@ public class UIPartnerCallResultComponent : UIMaster
         }
         else
         {
-            NGUITools.SetActive(this.m_title.gameObject, true);
+            NGUITools.SetActive(this.m_title, true);
         }
         NGUITools.SetActive(this.m_ModelEffect1, true);
         NGUITools.SetActive(this.m_ModelEffect2, true);

@@ -52,23 +52,23 @@ public class UIPopTipsComponent : UIMaster
 	{
 		// The clone is named after _type, and its "txt" child must have both a UILabel and an
 		// OpenMyURLFuncComponent.
-		GameObject m_clone = Clone (_type, m_Tmp);
-		m_clone.transform.Find ("txt").GetComponent<UILabel> ().text = _str;
-		m_clone.transform.Find ("txt").GetComponent<OpenMyURLFuncComponent> ().onClick = this.m_analyzeFunc;
-		NGUITools.SetActive (m_clone, true);
+		GameObject clone = Clone (_type, m_Tmp);
+		clone.transform.Find ("txt").GetComponent<UILabel> ().text = _str;
+		clone.transform.Find ("txt").GetComponent<OpenMyURLFuncComponent> ().onClick = this.m_analyzeFunc;
+		NGUITools.SetActive (clone, true);
 		// Each row adds 80 to the background's height, and nothing here ever shrinks it back.
 		m_SptBg.height += 80;
 	}
 
-	private GameObject Clone (byte _index, GameObject cloneObj)
+	private GameObject Clone (byte _type, GameObject cloneObj)
 	{
-		GameObject tmp = UnityEngine.Object.Instantiate (cloneObj, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject clone = UnityEngine.Object.Instantiate (cloneObj, Vector3.zero, Quaternion.identity) as GameObject;
 		// The clone is placed at the template's local position, so rows sit on top of each other
 		// until m_Grid is repositioned.
-		tmp.transform.parent = (cloneObj.transform.parent).transform;
-		tmp.transform.localPosition = cloneObj.transform.localPosition; 
-		tmp.transform.localScale = new Vector3 (1, 1, 1);
-		tmp.gameObject.name = _index.ToString ();
-		return tmp;
+		clone.transform.parent = cloneObj.transform.parent;
+		clone.transform.localPosition = cloneObj.transform.localPosition; 
+		clone.transform.localScale = new Vector3 (1, 1, 1);
+		clone.name = _type.ToString ();
+		return clone;
 	}
 }
