@@ -66,8 +66,8 @@ public class UICenterOnChild_ZX : MonoBehaviour {
 			}
             //计算缩放值
             offset = Mathf.Clamp(offset, 0, 1);
-            float val = ((m_scaleFactor - offset) / m_scaleFactor) * (m_selectScale - 1) + 1;
-            t.localScale = Vector3.one * val;
+            float scale = ((m_scaleFactor - offset) / m_scaleFactor) * (m_selectScale - 1) + 1;
+            t.localScale = Vector3.one * scale;
             // Selected when scale is within m_selectScale ± m_eventOffset (1.75–2.25 by default,
             // i.e. offset below 0.3). If several match, the last wins. If none match, the previous
             // selection is kept.
@@ -85,7 +85,7 @@ public class UICenterOnChild_ZX : MonoBehaviour {
 				t.collider.enabled = false;
             }
             //调整坐标
-            t.localPosition = new Vector3(t.localPosition.x, -(val - 1) * m_posOffset, t.localPosition.z);
+            t.localPosition = new Vector3(t.localPosition.x, -(scale - 1) * m_posOffset, t.localPosition.z);
 		}
 	}
 

@@ -103,7 +103,7 @@ public class UICommonTipComponent : UIMaster
 			int currency = 0;
 			// The currency sprite is shown only when the price parses as an integer; text such as
 			// a "free" label hides it.
-			if (int.TryParse (_data.m_Price, out currency) == true)
+			if (int.TryParse (_data.m_Price, out currency))
 			{
 				NGUITools.SetActive (m_Price.transform.FindChild ("Sprite").gameObject, true);
 			}

@@ -25,7 +25,7 @@ public class UIDuplicateClearComponent : UIMaster
      /// Counts the revealed results that show their second row, which is 175 units taller. It is
      /// reset once the list is complete.
      /// </summary>
-     int num;
+     int _tallCount;
     public void ClearDupItemScroll(int _count)
     {
         NGUITools.SetActive(m_cleardupitems[_count].gameObject, true);
@@ -35,11 +35,11 @@ public class UIDuplicateClearComponent : UIMaster
         if (_count>1 || (_count>0 && m_cleardupitems[_count].m_item2.activeSelf))
         {
             if (m_cleardupitems[_count].m_item2.activeSelf) {
-               num++;
+               _tallCount++;
             }
             // Target offset is 245 per earlier result, plus 175 for each tall one, plus 175. For
             // example, with _count 3 and one tall result, the offset is 2*245 + 175 + 175 = 840.
-            SpringPanel.Begin(m_scroll.gameObject, new Vector2(0, ( _count - 1) * 245 + num*175+175), 8f);
+            SpringPanel.Begin(m_scroll.gameObject, new Vector2(0, ( _count - 1) * 245 + _tallCount*175+175), 8f);
         }
     }
 
@@ -92,7 +92,7 @@ public class UIDuplicateClearComponent : UIMaster
                 if (_index==_count)
                 {
                     m_title.text = _strDone;
-                    num = 0;
+                    _tallCount = 0;
                     m_scroll.SetDragAmount(0, 1, false);
                 }
                 _timer = 0;

@@ -24,10 +24,10 @@ public class UIDuplicateMain : UIMaster
     protected override void OnShow(params object[] _args)
     {
         m_titleLabel.text = (string)_args[0];
-        EventDelegate.Callback del = (EventDelegate.Callback)_args[1];
+        EventDelegate.Callback closeCallback = (EventDelegate.Callback)_args[1];
         // The handler is added on every show and never removed, so it can run several times after
         // repeated shows.
-        EventDelegate.Add(transform.Find("Frame/btn_Close").GetComponent<UIButton>().onClick, del);
+        EventDelegate.Add(transform.Find("Frame/btn_Close").GetComponent<UIButton>().onClick, closeCallback);
         
         // Sets the gray shader on the atlas material of the first icon. Atlas materials are
         // shared, so this affects every sprite drawn from that atlas.
@@ -71,13 +71,13 @@ public class UIDuplicateMain : UIMaster
 
     public void SetArrowPos(int _index)
     {
-        Transform temTran = GetCurPage()[_index].transform;
+        Transform iconTrans = GetCurPage()[_index].transform;
         if (!m_arrow.activeSelf)
         {
             NGUITools.SetActive(m_arrow, true);
         }
         // Places the arrow one sprite height above the chosen icon. _index must be within m_icons.
-        Vector3 pos = temTran.transform.localPosition + new Vector3(0, m_arrow.GetComponent<UISprite>().height, 0);
+        Vector3 pos = iconTrans.localPosition + new Vector3(0, m_arrow.GetComponent<UISprite>().height, 0);
         m_arrow.transform.localPosition = pos;
     }
 }

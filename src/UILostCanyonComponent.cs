@@ -83,14 +83,14 @@ public class UILostCanyonComponent : UIMaster
         _items1 = (List<CustomData_ZX.IconData>)_args[10];
         _items2 = (List<CustomData_ZX.IconData>)_args[11];
         // Only the third entry of this list is read.
-        List<int> _listt = (List<int>)_args[14];
-        titan_count = _listt[2];
+        List<int> counts = (List<int>)_args[14];
+        titan_count = counts[2];
         EventDelegate.Add(m_btnClose.onClick, (EventDelegate.Callback)_args[0]);
         m_tips.onClick = (UIEventListener.VoidDelegate)_args[3];
 
-        List<string> str = (List<string>)_args[1];
-        m_title.text = str[7];
-        m_inviteStr.text = str[12];
+        List<string> uiStrings = (List<string>)_args[1];
+        m_title.text = uiStrings[7];
+        m_inviteStr.text = uiStrings[12];
         EventDelegate.Add(m_invite.onClick,(EventDelegate.Callback) _args[7]);
 
         m_isopen = (List<byte>)_args[4];
@@ -101,7 +101,7 @@ public class UILostCanyonComponent : UIMaster
             EventDelegate.Add(m_btns[i].onClick, (EventDelegate.Callback)_args[2]);
             if (i < 5)
             {
-                m_titles[i].text = str[i];
+                m_titles[i].text = uiStrings[i];
                 if (m_isopen[i] == 1)
                 {
                     NGUITools.SetActive(m_eventContent[i].gameObject, true);
@@ -124,7 +124,7 @@ public class UILostCanyonComponent : UIMaster
                     if (m_isopen[i] == 1)
                     {
 						Color _color = (Color)_args[8];
-                        m_titles[i].text = str[5];
+                        m_titles[i].text = uiStrings[5];
                         m_bossBg.color = _color;
                         m_bossName.text = (string)_args[12];
                         Debug.Log("boss name is " + (string)_args[12]);
@@ -135,12 +135,12 @@ public class UILostCanyonComponent : UIMaster
                     }
                     else
                     {
-                        m_titles[i].text = str[6];
+                        m_titles[i].text = uiStrings[6];
                         m_eventCloseTime = _time[6];
                     }
-                    bool _isopen = _time[i] > 0 && m_isopen[i] == 1 ;
-					byte flag2 =(byte)_args[9];
-                    this._isopen = _isopen && (m_isopen[i] == 1) && (flag2 == 1);
+                    bool bossOpen = _time[i] > 0 && m_isopen[i] == 1 ;
+					byte inviteFlag =(byte)_args[9];
+                    this._isopen = bossOpen && (m_isopen[i] == 1) && (inviteFlag == 1);
 					UnityEngine.Debug.LogError("qian"+ m_isopen[2]+ "old_state"+ old_state);
 					// When the card state matches the state last shown, the face is set at once;
 					// otherwise the flip animation starts one second later.
@@ -179,7 +179,7 @@ public class UILostCanyonComponent : UIMaster
                 }    
             }
         }
-        tipsStr = str;
+        tipsStr = uiStrings;
     }
 	/// <summary>
 	/// Records the new state first so the next OnShow sees it as unchanged, then flips to the
@@ -398,11 +398,11 @@ public class UILostCanyonComponent : UIMaster
     /// <summary>
     /// Formats seconds as hh:mm:ss with hours wrapped at 24, e.g. 3725 gives "01:02:05".
     /// </summary>
-    private string Gettime(int _t)
+    private string Gettime(int _seconds)
     {
-        int s = _t % 60;
-        int m = (_t / 60) % 60;
-        int h = (_t / 3600) % 24;
+        int s = _seconds % 60;
+        int m = (_seconds / 60) % 60;
+        int h = (_seconds / 3600) % 24;
         return h.ToString("00") + ":" + m.ToString("00") + ":" + s.ToString("00");
     }
 

@@ -48,9 +48,9 @@ public class UIMergeTree : MonoBehaviour
             m_clones = new List<GameObject>();
         }
         // Entries of the last call are destroyed and the list cleared.
-        foreach (GameObject Obj2Destory in m_clones)
+        foreach (GameObject oldClone in m_clones)
         {
-            Destroy(Obj2Destory);
+            Destroy(oldClone);
         }
         m_clones.Clear();
         transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
@@ -64,20 +64,20 @@ public class UIMergeTree : MonoBehaviour
         m_horizontal.SetDimensions(len_h, LINEWIDTH);
         //创建树杈
 
-        GameObject Obj;
+        GameObject branchLine;
 
         int diatance = nbranch > 1 ? (len_h / (nbranch - 1)) : 0;
 
         for (int i = 0; i < nbranch; i++)
         {
             // The hidden vertical_branch object is the template copied for every branch.
-            Obj = Instantiate(m_vertical_branch.gameObject) as GameObject;
-            Obj.GetComponent<UISprite>().SetDimensions(height_v, LINEWIDTH);
-            Obj.transform.parent = transform.Find("branch").transform;
-            Obj.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
-            Obj.transform.localPosition = new Vector3(-len_h / 2 + i * diatance, -height_v / 2, 0);
-            NGUITools.SetActive(Obj, true);
-            m_clones.Add(Obj);
+            branchLine = Instantiate(m_vertical_branch.gameObject) as GameObject;
+            branchLine.GetComponent<UISprite>().SetDimensions(height_v, LINEWIDTH);
+            branchLine.transform.parent = transform.Find("branch");
+            branchLine.transform.localScale = new UnityEngine.Vector3(1f, 1f, 1f);
+            branchLine.transform.localPosition = new Vector3(-len_h / 2 + i * diatance, -height_v / 2, 0);
+            NGUITools.SetActive(branchLine, true);
+            m_clones.Add(branchLine);
         }
 
     }

@@ -47,9 +47,9 @@ public class UITreasureBoxItem : MonoBehaviour
     /// This is hooked up only in ShowModel, so press tips work only after the reveal tween ends.
     /// The tips delegate must be set by then.
     /// </summary>
-    private void OnPressTip(GameObject obj, bool b)
+    private void OnPressTip(GameObject obj, bool pressed)
     {
-        this.m_delegateShowTips(this.modelID, this.m_type, b);
+        this.m_delegateShowTips(this.modelID, this.m_type, pressed);
     }
 
     private void Start()
@@ -88,25 +88,25 @@ public class UITreasureBoxItem : MonoBehaviour
             // A count of 0 or 1 shows no number.
             if (_data.m_num > 1)
             {
-                uint num = _data.m_num;
-                string str = num.ToString();
+                uint count = _data.m_num;
+                string countText = count.ToString();
                 // Counts above 10000 are shown in units of 10000 followed by the suffix: 50000
                 // becomes "5" and 12500 becomes "1.25". Exactly 10000 is not above the limit and
                 // stays "10000".
-                if (num > 0x2710)
+                if (count > 0x2710)
                 {
-                    if ((num % 0x2710) == 0)
+                    if ((count % 0x2710) == 0)
                     {
-                        num /= 0x2710;
-                        str = num.ToString() + UILogicHelper.m_delegateGetUIStringById("TRIAL_HUOBI");
+                        count /= 0x2710;
+                        countText = count.ToString() + UILogicHelper.m_delegateGetUIStringById("TRIAL_HUOBI");
                     }
                     else
                     {
-                        float num2 = num / 10000f;
-                        str = num2.ToString() + UILogicHelper.m_delegateGetUIStringById("TRIAL_HUOBI");
+                        float scaledCount = count / 10000f;
+                        countText = scaledCount.ToString() + UILogicHelper.m_delegateGetUIStringById("TRIAL_HUOBI");
                     }
                 }
-                this.m_Num.text = str;
+                this.m_Num.text = countText;
             }
             else
             {
