@@ -59,14 +59,14 @@ public class DialogComponent : UIMaster
 		
 		if(resultList.Count>0)
 		{	
-			string[] s=resultList[0].Split(new char[]{':'});
-			SetIcon(0,(string)s[0] );
-			m_TextTaskResult1.text=s[1];
+			string[] firstParts=resultList[0].Split(new char[]{':'});
+			SetIcon(0,firstParts[0] );
+			m_TextTaskResult1.text=firstParts[1];
 			if(resultList.Count>1)
 			{
-				string[] ss=resultList[1].Split(new char[]{':'});
-				SetIcon(1,(string)ss[0]);
-				m_TextTaskResult2.text=ss[1];
+				string[] secondParts=resultList[1].Split(new char[]{':'});
+				SetIcon(1,secondParts[0]);
+				m_TextTaskResult2.text=secondParts[1];
 			}
 		}
 

@@ -77,7 +77,7 @@ public class Item : MonoBehaviour
     {
         if (_list != null)
         {
-            int k = 0;
+            int itemSlot = 0;
             for (int i = 0; i < _list.Count; i++)
             {
                 MissionItem.CMissRewardStruct r = _list[i];
@@ -101,12 +101,12 @@ public class Item : MonoBehaviour
                         break;
                     //道具
                     case 2:
-                        _quality[k].spriteName = "uibox_itemquality0" + r.m_itemquality;
-                        _sprite[k].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
-                        _sprite[k].spriteName = r.m_icon;
-                        _num[k].text = "x" + r.m_itemnum;
-                        NGUITools.SetActive(_quality[k].gameObject, true);
-                        k++;
+                        _quality[itemSlot].spriteName = "uibox_itemquality0" + r.m_itemquality;
+                        _sprite[itemSlot].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
+                        _sprite[itemSlot].spriteName = r.m_icon;
+                        _num[itemSlot].text = "x" + r.m_itemnum;
+                        NGUITools.SetActive(_quality[itemSlot].gameObject, true);
+                        itemSlot++;
                         break;
                     //经验
                     case 6:

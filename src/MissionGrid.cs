@@ -27,7 +27,7 @@ public class MissionGrid : MonoBehaviour
     /// Remembers which list was shown last (0 daily, 1 main, 2 achievement) so refilling the same
     /// list keeps the scroll state, while a tab switch resets it.
     /// </summary>
-    private int index = -1;
+    private int m_lastListIndex = -1;
 
     /// <summary>
     /// Maps clone name to local position across a refill so rows with the same name keep their
@@ -60,11 +60,11 @@ public class MissionGrid : MonoBehaviour
     {
         if (m_gridItem == null)
         {
-            var tm = transform.FindChild("Grid/BG");
+            var templateTransform = transform.FindChild("Grid/BG");
 
-            if (tm != null)
+            if (templateTransform != null)
             {
-                m_gridItem = tm.gameObject;
+                m_gridItem = templateTransform.gameObject;
                 NGUITools.SetActive(m_gridItem, true);
             }
         }
@@ -101,7 +101,7 @@ public class MissionGrid : MonoBehaviour
 
         m_index = 0;
 
-        foreach (var t in datas)
+        foreach (var data in datas)
         {
             //获取物体
             GameObject clone = Get_item();
@@ -112,27 +112,27 @@ public class MissionGrid : MonoBehaviour
             clone.GetComponent<MissionItem>().m_delegateReceiveDlg = m_delegateReDlg;
             clone.GetComponent<MissionItem>().m_delegateRole = m_delegateRole;
 
-            clone.GetComponent<MissionItem>().SetUIData(t);
+            clone.GetComponent<MissionItem>().SetUIData(data);
 
 
-            if (t.m_state == MissionItem.EState.EGoto)
+            if (data.m_state == MissionItem.EState.EGoto)
             {
                 NGUITools.SetActive(clone, true);
 
                 // Row 11 keeps its previous name in the go-to state, so it is not matched to an
                 // icon-derived name.
-                if (t.m_guid != 11)
+                if (data.m_guid != 11)
                 {
                     // Name is the icon id plus one; for m_iconid 4 the row is named "5".
-                    clone.name = (t.m_iconid + 1) + string.Empty;
+                    clone.name = (data.m_iconid + 1) + string.Empty;
 
                 }
             }
-            else if (t.m_state == MissionItem.EState.EReceive)
+            else if (data.m_state == MissionItem.EState.EReceive)
             {
                 NGUITools.SetActive(clone, true);
 
-                if (t.m_guid != 11)
+                if (data.m_guid != 11)
                 {
                     clone.name = "1";
 
@@ -142,12 +142,12 @@ public class MissionGrid : MonoBehaviour
                     clone.name = "0";
                 }
             }
-            else if (t.m_state == MissionItem.EState.EReceived)
+            else if (data.m_state == MissionItem.EState.EReceived)
             {
                 // Claimed rows are hidden but keep their pool slot and old name.
                 NGUITools.SetActive(clone, false);
             }
-            else if (t.m_state == MissionItem.EState.ENotShow)
+            else if (data.m_state == MissionItem.EState.ENotShow)
             {
                 NGUITools.SetActive(clone, true);
                 clone.name = "0";
@@ -168,13 +168,13 @@ public class MissionGrid : MonoBehaviour
 
          // Same tab as last time: reposition within the parent; otherwise mark daily as current
          // and use the full reposition.
-         if (index == 0)
+         if (m_lastListIndex == 0)
          {
              m_gg.reposition_in_prant();
          }
          else
          {
-             index = 0;
+             m_lastListIndex = 0;
 
              m_gg.reposition_2();
 
@@ -217,7 +217,7 @@ public class MissionGrid : MonoBehaviour
 
         m_index = 0;
 
-        foreach (var t in datas)
+        foreach (var data in datas)
         {
 
             //获取物体
@@ -228,9 +228,9 @@ public class MissionGrid : MonoBehaviour
             clone.transform.localPosition = new Vector3(0, 0, 0);
             clone.transform.localScale = new Vector3(1, 1, 1);
 
-            clone.GetComponent<MainMissItem>().SetData(t);
+            clone.GetComponent<MainMissItem>().SetData(data);
 
-            if (t.estate == MainMissItem.EState.EMoveTo)
+            if (data.estate == MainMissItem.EState.EMoveTo)
             {
                 clone.GetComponent<MainMissItem>().m_delegateMoveTo = m_delegateMove;
                 clone.GetComponent<MissionItem>().btn_goto.gameObject.SetActive(true);
@@ -242,7 +242,7 @@ public class MissionGrid : MonoBehaviour
 
                 NGUITools.SetActive(clone, true);
             }
-            else if (t.estate == MainMissItem.EState.ESuccessed)
+            else if (data.estate == MainMissItem.EState.ESuccessed)
             {
                 // Reward labels and icons are cleared for a finished row so only the claimed
                 // button remains.
@@ -263,7 +263,7 @@ public class MissionGrid : MonoBehaviour
                 clone.GetComponent<MissionItem>().btn_receive.gameObject.SetActive(false);
                 clone.GetComponent<MissionItem>().btn_received.gameObject.SetActive(true);
                 // A finished row is named by its guid, giving each one its own position entry.
-                clone.name = t.guid + string.Empty;
+                clone.name = data.guid + string.Empty;
 
                 NGUITools.SetActive(clone, true);
             }
@@ -284,13 +284,13 @@ public class MissionGrid : MonoBehaviour
         }
 
 
-         if (index == 1)
+         if (m_lastListIndex == 1)
          {
              m_gg.reposition_in_prant();
          }
          else
          {
-             index = 1;
+             m_lastListIndex = 1;
 
              m_gg.reposition_2();
 
@@ -331,36 +331,36 @@ public class MissionGrid : MonoBehaviour
 
         m_index = 0;
 
-        foreach (var t in datas)
+        foreach (var data in datas)
         {
 
             //获取物体
             GameObject clone = Get_item();
             m_index++;
 
-            clone.GetComponent<Item>().SetUIData(t);
+            clone.GetComponent<Item>().SetUIData(data);
 
-            if (t.m_received == Item.EReceive.ENoReceive)
+            if (data.m_received == Item.EReceive.ENoReceive)
             {
                 clone.GetComponent<MissionItem>().btn_goto.gameObject.SetActive(false);
                 clone.GetComponent<MissionItem>().btn_receive.gameObject.SetActive(false);
                 clone.GetComponent<MissionItem>().btn_received.gameObject.SetActive(false);
-                clone.name = t.m_guid + string.Empty;
+                clone.name = data.m_guid + string.Empty;
 
                 NGUITools.SetActive(clone, true);
             }
-            else if (t.m_received == Item.EReceive.EReceived)
+            else if (data.m_received == Item.EReceive.EReceived)
             {
                 clone.GetComponent<MissionItem>().btn_goto.gameObject.SetActive(false);
                 clone.GetComponent<MissionItem>().btn_receive.gameObject.SetActive(true);
                 clone.GetComponent<MissionItem>().btn_received.gameObject.SetActive(false);
                 clone.GetComponent<Item>().m_delegate = m_dele;
                 // Named "0" followed by guid/10; for guid 123 the name is "012".
-                clone.name = "0" + (t.m_guid / 10);
+                clone.name = "0" + (data.m_guid / 10);
 
                 NGUITools.SetActive(clone, true);
             }
-            else if (t.m_received == Item.EReceive.EUnReceived)
+            else if (data.m_received == Item.EReceive.EUnReceived)
             {
                 NGUITools.SetActive(clone, false);
             }
@@ -378,13 +378,13 @@ public class MissionGrid : MonoBehaviour
         }
 
 
-        if (index == 2)
+        if (m_lastListIndex == 2)
         {
             m_gg.reposition_in_prant();
         }
         else
         {
-            index = 2;
+            m_lastListIndex = 2;
 
             m_gg.reposition_2();
 
@@ -461,44 +461,44 @@ public class MissionGrid : MonoBehaviour
     /// </summary>
     private GameObject Get_item()
     {
-        var t = m_clones[m_index];
+        var clone = m_clones[m_index];
 
-        t.GetComponent<MissionItem>().m_delegateGoto = null;
-        t.GetComponent<MissionItem>().m_delegateReceive = null;
-        t.GetComponent<MissionItem>().m_delegateReceiveDlg = null;
-        t.GetComponent<MissionItem>().m_delegateRole = null;
-        t.GetComponent<Item>().m_delegate = null;
-        t.GetComponent<MainMissItem>().m_delegateMoveTo = null;
+        clone.GetComponent<MissionItem>().m_delegateGoto = null;
+        clone.GetComponent<MissionItem>().m_delegateReceive = null;
+        clone.GetComponent<MissionItem>().m_delegateReceiveDlg = null;
+        clone.GetComponent<MissionItem>().m_delegateRole = null;
+        clone.GetComponent<Item>().m_delegate = null;
+        clone.GetComponent<MainMissItem>().m_delegateMoveTo = null;
 
-        t.GetComponent<MissionItem>().text_schedule.text = string.Empty;
+        clone.GetComponent<MissionItem>().text_schedule.text = string.Empty;
 
         // Assumes each row component has at least three reward slots and two item-number slots.
         for (int i = 0; i < 3; i++)
         {
-            t.GetComponent<MissionItem>().m_rewardname[i].text = string.Empty;
-            t.GetComponent<MainMissItem>().t_reward[i].text = string.Empty;
-            t.GetComponent<MissionItem>().m_itemnum[i].text = string.Empty;
-            t.GetComponent<Item>().t_reward[i].text = string.Empty;
+            clone.GetComponent<MissionItem>().m_rewardname[i].text = string.Empty;
+            clone.GetComponent<MainMissItem>().t_reward[i].text = string.Empty;
+            clone.GetComponent<MissionItem>().m_itemnum[i].text = string.Empty;
+            clone.GetComponent<Item>().t_reward[i].text = string.Empty;
 
 
-            NGUITools.SetActive(t.GetComponent<MissionItem>().m_itemquality[i].gameObject, false);
-            NGUITools.SetActive(t.GetComponent<MissionItem>().m_itemIcon[i].gameObject, false);
-            NGUITools.SetActive(t.GetComponent<MissionItem>().m_goldIcon[i].gameObject, false);
-            NGUITools.SetActive(t.GetComponent<Item>().itemicon[i].gameObject, false);
-            NGUITools.SetActive(t.GetComponent<Item>().goldicon[i].gameObject, false);
-            NGUITools.SetActive(t.GetComponent<MainMissItem>().goldicon[i].gameObject, false);
-            NGUITools.SetActive(t.GetComponent<MainMissItem>().itemicon[i].gameObject, false);
+            NGUITools.SetActive(clone.GetComponent<MissionItem>().m_itemquality[i].gameObject, false);
+            NGUITools.SetActive(clone.GetComponent<MissionItem>().m_itemIcon[i].gameObject, false);
+            NGUITools.SetActive(clone.GetComponent<MissionItem>().m_goldIcon[i].gameObject, false);
+            NGUITools.SetActive(clone.GetComponent<Item>().itemicon[i].gameObject, false);
+            NGUITools.SetActive(clone.GetComponent<Item>().goldicon[i].gameObject, false);
+            NGUITools.SetActive(clone.GetComponent<MainMissItem>().goldicon[i].gameObject, false);
+            NGUITools.SetActive(clone.GetComponent<MainMissItem>().itemicon[i].gameObject, false);
         }
         for (int i = 0; i < 2; i++)
         {
-            t.GetComponent<MainMissItem>().m_itemnum[i].text = string.Empty;
+            clone.GetComponent<MainMissItem>().m_itemnum[i].text = string.Empty;
 
-            t.GetComponent<Item>().m_itemnum[i].text = string.Empty;
+            clone.GetComponent<Item>().m_itemnum[i].text = string.Empty;
 
-            NGUITools.SetActive(t.GetComponent<Item>().m_itemquality[i].gameObject, false);
-            NGUITools.SetActive(t.GetComponent<MainMissItem>().m_itemquality[i].gameObject, false);
+            NGUITools.SetActive(clone.GetComponent<Item>().m_itemquality[i].gameObject, false);
+            NGUITools.SetActive(clone.GetComponent<MainMissItem>().m_itemquality[i].gameObject, false);
         }
 
-        return t;
+        return clone;
     }
 }

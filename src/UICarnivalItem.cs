@@ -103,7 +103,7 @@ public class UICarnivalItem : MonoBehaviour
     { 
         ///显示数据
         text_title.text = data.m_title;
-        NGUITools.SetActive(m_Button.gameObject, true);
+        NGUITools.SetActive(m_Button, true);
         NGUITools.SetActive(m_NotFinish.gameObject, false);
         // A null reward list leaves the slot widgets showing whatever was set before; slots past
         // the list's count are never touched either.
@@ -124,7 +124,7 @@ public class UICarnivalItem : MonoBehaviour
 		                m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
 		                m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
 		                m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
-		                m_ItemQuality[i].gameObject.SetActive(true);
+		                m_ItemQuality[i].SetActive(true);
 		                // The quality frame here is fixed at 3 rather than read from the reward,
 		                // so m_itemquality is ignored for this type.
 		                m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + 3;
@@ -136,14 +136,14 @@ public class UICarnivalItem : MonoBehaviour
 				    }break;
 				    case ERewardType.Command: ///虎符
 				    {
-				    	switch ((UIBagItem.EItemFalgType)data.m_RewardList[i].m_flag)
+				    	switch (data.m_RewardList[i].m_flag)
 				    	{ 
 				            case UIBagItem.EItemFalgType.Normal:
 			                {
 			                    m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
 			                    m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
 			                    m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
-			                    m_ItemQuality[i].gameObject.SetActive(true);
+			                    m_ItemQuality[i].SetActive(true);
 			                    // m_itemquality is appended as text, so "3" gives
 			                    // "uibox_itemquality03"; the value must match an existing sprite
 			                    // suffix.
@@ -159,7 +159,7 @@ public class UICarnivalItem : MonoBehaviour
 			                    m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Monsters");
 			                    m_ItemIcon[i].spriteName = "icon_" + data.m_RewardList[i].m_itemicon;
 			                    m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
-			                    m_ItemQuality[i].gameObject.SetActive(true);
+			                    m_ItemQuality[i].SetActive(true);
 			                    m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + data.m_RewardList[i].m_itemquality;
 			                    m_ItemFlag[i].gameObject.SetActive(true);
 			                    m_ItemFlag[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
@@ -172,7 +172,7 @@ public class UICarnivalItem : MonoBehaviour
 			                    m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
 			                    m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
 			                    m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
-			                    m_ItemQuality[i].gameObject.SetActive(true);
+			                    m_ItemQuality[i].SetActive(true);
 			                    m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + data.m_RewardList[i].m_itemquality;
 			                    m_ItemFlag[i].gameObject.SetActive(true);
 			                    m_ItemFlag[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
@@ -184,7 +184,7 @@ public class UICarnivalItem : MonoBehaviour
                         // All three background types currently set the same sprite; a flag or
                         // background value outside these cases leaves the slot's previous look in
                         // place.
-                        switch ((UIBagItem.EItemBgType)data.m_RewardList[i].m_bg)
+                        switch (data.m_RewardList[i].m_bg)
                         {
                             case UIBagItem.EItemBgType.Normal:
 			                {
@@ -208,7 +208,7 @@ public class UICarnivalItem : MonoBehaviour
 		                m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
 		                m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
 		                m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
-		                m_ItemQuality[i].gameObject.SetActive(true);
+		                m_ItemQuality[i].SetActive(true);
 		                // Copper shows quality frame 4 and a fixed id in the name, so the press
 		                // callback never sees the reward's own m_itemid.
 		                m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + 4;
@@ -221,7 +221,7 @@ public class UICarnivalItem : MonoBehaviour
 		                m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Monsters");
 		                m_ItemIcon[i].spriteName = "icon_" + data.m_RewardList[i].m_itemicon;
 		                m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
-		                m_ItemQuality[i].gameObject.SetActive(true);
+		                m_ItemQuality[i].SetActive(true);
 		                m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + data.m_RewardList[i].m_itemquality;
 		                m_ItemFlag[i].gameObject.SetActive(false);
 						m_ItemQuality[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
@@ -232,7 +232,7 @@ public class UICarnivalItem : MonoBehaviour
 		                m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
 		                m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
 		                m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
-		                m_ItemQuality[i].gameObject.SetActive(true);
+		                m_ItemQuality[i].SetActive(true);
 		                // Partner experience shows quality frame 5 and reports a fixed id through
 		                // the slot name.
 		                m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + 5;
@@ -245,7 +245,7 @@ public class UICarnivalItem : MonoBehaviour
 		                m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
 		                m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
 		                m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
-		                m_ItemQuality[i].gameObject.SetActive(true);
+		                m_ItemQuality[i].SetActive(true);
 		                m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + 4;
 		                m_ItemFlag[i].gameObject.SetActive(false);
 						m_ItemQuality[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
@@ -255,14 +255,14 @@ public class UICarnivalItem : MonoBehaviour
 				    // changes neither icon nor name.
 				    case ERewardType.Soul:///魔魂
 				    {
-					    switch ((UIBagItem.EItemFalgType)data.m_RewardList[i].m_flag)
+					    switch (data.m_RewardList[i].m_flag)
 					    {
 				            case UIBagItem.EItemFalgType.Normal:
 			                {
 			                    m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
 			                    m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
 			                    m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
-			                    m_ItemQuality[i].gameObject.SetActive(true);
+			                    m_ItemQuality[i].SetActive(true);
 			                    m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + data.m_RewardList[i].m_itemquality;
 			                    m_ItemFlag[i].gameObject.SetActive(false);
 								m_ItemQuality[i].transform.GetComponent<UIEventListener>().onPress = COnPress;
@@ -273,7 +273,7 @@ public class UICarnivalItem : MonoBehaviour
 			                    m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
 			                    m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
 			                    m_ItemNum[i].text = data.m_RewardList[i].m_itemnum.ToString();
-			                    m_ItemQuality[i].gameObject.SetActive(true);
+			                    m_ItemQuality[i].SetActive(true);
 			                    m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + data.m_RewardList[i].m_itemquality;
 			                    m_ItemFlag[i].gameObject.SetActive(true);
 			                    m_ItemFlag[i].atlas = UILogicHelper.GetAtlasByName("Atlas_Items");
@@ -282,7 +282,7 @@ public class UICarnivalItem : MonoBehaviour
 								m_ItemQuality[i].name = data.m_RewardList[i].m_itemid.ToString() + "+" + data.m_RewardList[i].m_itemtype;
 			                }break;
 			            }
-                        switch ((UIBagItem.EItemBgType)data.m_RewardList[i].m_bg)
+                        switch (data.m_RewardList[i].m_bg)
                         {
                             case UIBagItem.EItemBgType.Normal:
 			                {
@@ -309,7 +309,7 @@ public class UICarnivalItem : MonoBehaviour
 		                m_ItemIcon[i].atlas = UILogicHelper.GetAtlasByName("UIButton");
 		                m_ItemIcon[i].spriteName = data.m_RewardList[i].m_itemicon;
 		                m_ItemNum[i].text = string.Empty;
-		                m_ItemQuality[i].gameObject.SetActive(true);
+		                m_ItemQuality[i].SetActive(true);
 		                m_ItemQuality[i].GetComponent<UISprite>().spriteName = "uibox_itemquality0" + 4;
 		                m_ItemFlag[i].gameObject.SetActive(false);
 		                m_VipNum[i].text = "VIP" + data.m_RewardList[i].m_itemnum.ToString();
@@ -329,7 +329,7 @@ public class UICarnivalItem : MonoBehaviour
                 }break;
             case EBtnState.ENotFinish:
                 {
-                    NGUITools.SetActive(m_Button.gameObject, false);
+                    NGUITools.SetActive(m_Button, false);
                     NGUITools.SetActive(m_NotFinish.gameObject, true);
                     m_NotFinish.text = LogicHelper.GetUIStringById("UICARNIVAL_NODONE");
                 }break;
@@ -347,7 +347,7 @@ public class UICarnivalItem : MonoBehaviour
                 }break;
             case EBtnState.EFinished:
                 {
-                    NGUITools.SetActive(m_Button.gameObject, false);
+                    NGUITools.SetActive(m_Button, false);
                     NGUITools.SetActive(m_NotFinish.gameObject, true);
                     m_NotFinish.text = LogicHelper.GetUIStringById("UICARNIVAL_DONE");
                 }break;
@@ -379,9 +379,9 @@ public class UICarnivalItem : MonoBehaviour
     /// Forwards the slot's "id+type" name and the press state; does nothing if no click delegate is
     /// set.
     /// </summary>
-    private void COnPress(GameObject obj, bool _b)
+    private void COnPress(GameObject obj, bool isPressed)
     {
 		if(m_delegateClick != null)
-			m_delegateClick (obj.name, _b);
+			m_delegateClick (obj.name, isPressed);
     }
 }

@@ -18,7 +18,7 @@ public class UIChoseDifficultyComponent : UIMaster
     /// <summary>
     /// Keeps the count prefix so UpdateUIAfterBuy can rebuild the label without the string list.
     /// </summary>
-    string _str;
+    string m_countPrefix;
 
     public UIButton[] m_btnSel;
     public UILabel[] m_btnSelStr;
@@ -41,46 +41,46 @@ public class UIChoseDifficultyComponent : UIMaster
     /// </summary>
     protected override void OnShow(params object[] _args)
     {
-        EventDelegate.Callback _call = (EventDelegate.Callback)_args[0];
-        EventDelegate.Add(m_mask.onClick, _call);
+        EventDelegate.Callback maskCallback = (EventDelegate.Callback)_args[0];
+        EventDelegate.Add(m_mask.onClick, maskCallback);
 
 
         EventDelegate.Add(m_buy.onClick, (EventDelegate.Callback)_args[4]);
 
-        List<string> str = (List<string>)_args[1];
-        m_title.text = str[0];
-        m_buyTxt.text = str[4];
-        m_content.text = str[5];
-        _str = str[1];
+        List<string> texts = (List<string>)_args[1];
+        m_title.text = texts[0];
+        m_buyTxt.text = texts[4];
+        m_content.text = texts[5];
+        m_countPrefix = texts[1];
 		
 		UnityEngine.Debug.LogError(_args[5].ToString());
         // With attempts left the count is shown and buying is hidden; at zero or below a fixed
         // string replaces it and the buy button shows.
         if (int.Parse(_args[5].ToString()) > 0)
         {
-            m_count.text = str[1] + _args[5].ToString();
+            m_count.text = texts[1] + _args[5].ToString();
             NGUITools.SetActive(m_buy.gameObject, false);
         }
         else
         {
-            m_count.text = str[3];
+            m_count.text = texts[3];
             NGUITools.SetActive(m_buy.gameObject,true);
         }
-        uint[] _level = (uint[])_args[6];
-        int _in = (int)_args[3];
-        EventDelegate.Callback _call1 = (EventDelegate.Callback)_args[2];
+        uint[] unlockLevels = (uint[])_args[6];
+        int unlockedCount = (int)_args[3];
+        EventDelegate.Callback difficultyCallback = (EventDelegate.Callback)_args[2];
         // Buttons below the unlocked count are enabled and numbered from 1; the rest show their
         // unlock level in red, so the level array must be at least as long as m_btnSel.
         for (int i = 0; i < m_btnSel.Length; i++)
         {
-            bool b = i < _in;
-            m_btnSel[i].isEnabled = b;
+            bool unlocked = i < unlockedCount;
+            m_btnSel[i].isEnabled = unlocked;
 
-            m_btnSelStr[i].text = b ? str[2] + (i + 1) : _level[i] + LogicHelper.GetUIStringById("LVL_OPEN");
-            m_btnSelStr[i].color = b ? Color.white : red ;
+            m_btnSelStr[i].text = unlocked ? texts[2] + (i + 1) : unlockLevels[i] + LogicHelper.GetUIStringById("LVL_OPEN");
+            m_btnSelStr[i].color = unlocked ? Color.white : red ;
             // The same callback is added to every button, and handlers accumulate if OnShow runs
             // again.
-            EventDelegate.Add(m_btnSel[i].onClick, _call1);
+            EventDelegate.Add(m_btnSel[i].onClick, difficultyCallback);
         }
     }
 
@@ -108,7 +108,7 @@ public class UIChoseDifficultyComponent : UIMaster
     public void UpdateUIAfterBuy(uint _times)
     {
         NGUITools.SetActive(m_buy.gameObject,false);
-        m_count.text = _str + _times;
+        m_count.text = m_countPrefix + _times;
     }
 
 }

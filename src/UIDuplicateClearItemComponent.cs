@@ -46,12 +46,12 @@ public class UIDuplicateClearItemComponent : MonoBehaviour
             if (i < _iconData.Count)
             {
                 m_icon[i].SetIconData(_iconData[i], string.Empty);
-                UISprite temp = m_icon[i].transform.Find("tag").GetComponent<UISprite>();
-                temp.spriteName = _sptName[i];
-                NGUITools.SetActive(temp.gameObject, _sptName[i] != string.Empty ? true : false);
-                temp = m_icon[i].transform.Find("BG").GetComponent<UISprite>();
-                temp.spriteName = _bgName[i];
-                NGUITools.SetActive(temp.gameObject, _bgName[i] != string.Empty ? true : false);
+                UISprite childSprite = m_icon[i].transform.Find("tag").GetComponent<UISprite>();
+                childSprite.spriteName = _sptName[i];
+                NGUITools.SetActive(childSprite.gameObject, _sptName[i] != string.Empty);
+                childSprite = m_icon[i].transform.Find("BG").GetComponent<UISprite>();
+                childSprite.spriteName = _bgName[i];
+                NGUITools.SetActive(childSprite.gameObject, _bgName[i] != string.Empty);
             }
             // Icons past the data count are hidden through their quality object, not through the
             // whole icon.

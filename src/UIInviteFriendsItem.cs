@@ -38,8 +38,8 @@ public class UIInviteFriendsItem : MonoBehaviour
             {
                 // Bonus names begin at _str[1], offset by the buff type. _str must have at least
                 // m_type+2 entries.
-                string temstr = _str[_data.m_buffs[i].m_type+1];
-                m_buff[i].text = temstr + "+" + _data.m_buffs[i].m_num.ToString() + "%";
+                string buffName = _str[_data.m_buffs[i].m_type+1];
+                m_buff[i].text = buffName + "+" + _data.m_buffs[i].m_num.ToString() + "%";
             }
             NGUITools.SetActive(m_buff[i].gameObject, (i < _data.m_buffs.Length));
         }

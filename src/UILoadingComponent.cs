@@ -7,29 +7,29 @@ public class UILoadingComponent : UIMaster
 	public UITexture m_w1;
 	public UITexture m_w2;
 
-	private int _w;
-	private TweenPosition _t1;
-	private TweenPosition _t2;
-	private bool m_flag = true;
+	private int m_halfWidth;
+	private TweenPosition m_tween1;
+	private TweenPosition m_tween2;
+	private bool m_isOpen = true;
 
 	public void Init()
 	{
 		// Each curtain half is set to half the root width and to its full height.
-		m_w2.width = m_w1.width = _w = (int)UIRootScale_ZX.GetRootScaleSize().x / 2;
+		m_w2.width = m_w1.width = m_halfWidth = (int)UIRootScale_ZX.GetRootScaleSize().x / 2;
 		m_w1.height = m_w2.height = (int)UIRootScale_ZX.GetRootScaleSize().y;
 		// The halves start one half-width outside, offset vertically by -200 and 200, and each
 		// tween slides its half to y 0.
-		m_w1.transform.localPosition = new Vector3(m_w1.transform.localPosition.x - _w, -200);
-		m_w2.transform.localPosition = new Vector3(m_w2.transform.localPosition.x + _w, 200);
+		m_w1.transform.localPosition = new Vector3(m_w1.transform.localPosition.x - m_halfWidth, -200);
+		m_w2.transform.localPosition = new Vector3(m_w2.transform.localPosition.x + m_halfWidth, 200);
 	}
 
 	/// <summary>
-	/// m_flag true means the curtain is open: the first call closes it, and the next call reverses
+	/// m_isOpen true means the curtain is open: the first call closes it, and the next call reverses
 	/// the tweens to open it.
 	/// </summary>
 	public void SetCurtain()
 	{
-		if(m_flag)
+		if(m_isOpen)
 		{
 			CloseWindow();
 		}
@@ -43,33 +43,33 @@ public class UILoadingComponent : UIMaster
 	{
 		// This needs the tweens created by CloseWindow; calling it first throws on the null
 		// tweens.
-		_t1.PlayReverse();
-		_t2.PlayReverse();
+		m_tween1.PlayReverse();
+		m_tween2.PlayReverse();
 	}
 
 	void CloseWindow()
 	{
 		Show();
-		if (_t1 == null)
+		if (m_tween1 == null)
 		{
-			_t1 = TweenPosition.Begin(m_w1.gameObject, 1.2f, new Vector3(m_w1.transform.localPosition.x + _w, 0));
+			m_tween1 = TweenPosition.Begin(m_w1.gameObject, 1.2f, new Vector3(m_w1.transform.localPosition.x + m_halfWidth, 0));
 			// Only the first tween reports completion; both run for 1.2 seconds, so it stands for
 			// the pair.
-			_t1.SetOnFinished(OnSetCurtainFinish);
+			m_tween1.SetOnFinished(OnSetCurtainFinish);
 		}
 		else
 		{
-			_t1.PlayForward();
+			m_tween1.PlayForward();
 		}
 
 
-		if (_t2 == null)
+		if (m_tween2 == null)
 		{
-			_t2 = TweenPosition.Begin(m_w2.gameObject, 1.2f, new Vector3(m_w2.transform.localPosition.x - _w, 0));
+			m_tween2 = TweenPosition.Begin(m_w2.gameObject, 1.2f, new Vector3(m_w2.transform.localPosition.x - m_halfWidth, 0));
 		}
 		else
 		{
-			_t2.PlayForward();
+			m_tween2.PlayForward();
 
 		}
 	}
@@ -79,13 +79,13 @@ public class UILoadingComponent : UIMaster
 	/// </summary>
 	void OnSetCurtainFinish()
 	{
-		if(m_flag)
+		if(m_isOpen)
 		{
-			m_flag = false;
+			m_isOpen = false;
 		}
 		else
 		{
-			m_flag = true;
+			m_isOpen = true;
 			Close();
 		}
 

@@ -123,8 +123,8 @@ public class UIMaterialTip : MonoBehaviour
             m_BtnMergeFormular.AddComponent<UIEventListener>();
 
         m_BtnMergeFormular.GetComponent<UIEventListener>().onClick = Expand;
-        if (m_BtnEquip.gameObject.GetComponent<UIEventListener>() == null)
-            m_BtnEquip.gameObject.AddComponent<UIEventListener>();
+        if (m_BtnEquip.GetComponent<UIEventListener>() == null)
+            m_BtnEquip.AddComponent<UIEventListener>();
 
         if (m_BtnOK.GetComponent<UIEventListener>() == null)
             m_BtnOK.AddComponent<UIEventListener>();
@@ -259,9 +259,9 @@ public class UIMaterialTip : MonoBehaviour
     {
         if (_itemType == 1 || _itemType == 2)
         {
-            string[] temp = _data.m_itemname.Split('+');
-            if (temp.Length > 1)
-                m_Quality.spriteName = "uibox_sqquality0" + _data.m_quality + "_" + temp[1];
+            string[] nameParts = _data.m_itemname.Split('+');
+            if (nameParts.Length > 1)
+                m_Quality.spriteName = "uibox_sqquality0" + _data.m_quality + "_" + nameParts[1];
             else
                 m_Quality.spriteName = "uibox_sqquality0" + _data.m_quality;
 
@@ -390,7 +390,7 @@ public class UIMaterialTip : MonoBehaviour
 
     public void SetTipPos(float x, float y, float z)
     {
-        transform.Find("Container/Sprite").gameObject.transform.localPosition = new Vector3(x, y, z);
+        transform.Find("Container/Sprite").localPosition = new Vector3(x, y, z);
     }
 
     public Guid GetGuid()

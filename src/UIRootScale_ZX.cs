@@ -35,8 +35,8 @@ public class UIRootScale_ZX : MonoBehaviour
         // Forced to true, so in play mode the first Update disables this component. Later resizes
         // reach Update only through ScreenSizeChanged.
         this.m_runOnlyOnce = true;
-        float num = (((float) this.m_aspectRatioHeight) * 1f) / ((float) this.m_aspectRatioWidth);
-        if (num > ((Screen.width * 1f) / ((float) Screen.height)))
+        float aspectRatio = (((float) this.m_aspectRatioHeight) * 1f) / ((float) this.m_aspectRatioWidth);
+        if (aspectRatio > ((Screen.width * 1f) / ((float) Screen.height)))
         {
             this.m_Root.scalingStyle = UIRoot.Scaling.FixedSizeOfWidth;
             this.m_Root.manualHeight = 0x300;
@@ -69,8 +69,8 @@ public class UIRootScale_ZX : MonoBehaviour
 
     private void Update()
     {
-        float num = (((float) this.m_aspectRatioHeight) * 1f) / ((float) this.m_aspectRatioWidth);
-        if (num > ((Screen.width * 1f) / ((float) Screen.height)))
+        float aspectRatio = (((float) this.m_aspectRatioHeight) * 1f) / ((float) this.m_aspectRatioWidth);
+        if (aspectRatio > ((Screen.width * 1f) / ((float) Screen.height)))
         {
             this.m_Root.scalingStyle = UIRoot.Scaling.FixedSizeOfWidth;
             this.m_Root.manualHeight = 0x556;
@@ -93,9 +93,9 @@ public class UIRootScale_ZX : MonoBehaviour
     /// </summary>
     public static Vector2 GetRootScaleSize()
     {
-        float num = ((float) currentRoot.activeHeight) / ((float) Screen.height);
-        Debug.Log("Scale:" + num);
-        Vector2 vector = new Vector2(Screen.width * num, (float) currentRoot.activeHeight);
+        float scale = ((float) currentRoot.activeHeight) / ((float) Screen.height);
+        Debug.Log("Scale:" + scale);
+        Vector2 vector = new Vector2(Screen.width * scale, (float) currentRoot.activeHeight);
         return vector;
     }
 }

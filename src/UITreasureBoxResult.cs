@@ -33,9 +33,9 @@ public class UITreasureBoxResult : UIMaster
     {
         if (this.m_clones != null)
         {
-            foreach (GameObject obj2 in this.m_clones)
+            foreach (GameObject clone in this.m_clones)
             {
-                UnityEngine.Object.Destroy(obj2);
+                UnityEngine.Object.Destroy(clone);
             }
         }
     }
