@@ -481,7 +481,7 @@ public class MissionGrid : MonoBehaviour
             clone.GetComponent<Item>().t_reward[i].text = string.Empty;
 
 
-            NGUITools.SetActive(clone.GetComponent<MissionItem>().m_itemquality[i].gameObject, false);
+            NGUITools.SetActive(clone.GetComponent<MissionItem>().m_itemquality[i], false);
             NGUITools.SetActive(clone.GetComponent<MissionItem>().m_itemIcon[i].gameObject, false);
             NGUITools.SetActive(clone.GetComponent<MissionItem>().m_goldIcon[i].gameObject, false);
             NGUITools.SetActive(clone.GetComponent<Item>().itemicon[i].gameObject, false);

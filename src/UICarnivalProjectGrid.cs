@@ -92,12 +92,12 @@ public class UICarnivalProjectGrid : MonoBehaviour {
 			UICarnivalProject project = clone.GetComponent<UICarnivalProject>();
 			if(project.GetData().m_Guid == id)
 			{
-				NGUITools.SetActive(project.m_select.gameObject, true);
+				NGUITools.SetActive(project.m_select, true);
 				project.project.collider.enabled = false;
 			}
 			else
 			{
-				NGUITools.SetActive(project.m_select.gameObject, false);
+				NGUITools.SetActive(project.m_select, false);
 				project.project.collider.enabled = true;
 			}
 		}
