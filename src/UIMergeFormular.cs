@@ -180,9 +180,9 @@ public class UIMergeFormular : MonoBehaviour
         // The old icons are destroyed and the list cleared.
         if (m_clones != null && m_clones.Count != 0)
         {
-            foreach (GameObject Obj2Destory in m_clones)
+            foreach (GameObject oldClone in m_clones)
             {
-                Destroy(Obj2Destory);
+                Destroy(oldClone);
             }
             m_clones.Clear();
         }

@@ -70,9 +70,9 @@ public class UIUpRankAtrrGrid : MonoBehaviour
     {
         if (m_clones != null)
         {
-            foreach (GameObject Obj2Destory in m_clones)
+            foreach (GameObject oldClone in m_clones)
             {
-                Destroy(Obj2Destory);
+                Destroy(oldClone);
             }
             m_clones.Clear();
             m_Grid.keepWithinPanel = true;
