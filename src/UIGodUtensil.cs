@@ -71,7 +71,7 @@ public class UIGodUtensil : MonoBehaviour
         string[] nameParts = _data.m_itemname.Split('+');
         if (nameParts.Length > 1)
         {
-            m_ItemBG.spriteName = "uibox_sqquality0" + _data.m_quality.ToString() + "_" + nameParts[1].ToString();
+            m_ItemBG.spriteName = "uibox_sqquality0" + _data.m_quality.ToString() + "_" + nameParts[1];
         }
         else
         {
