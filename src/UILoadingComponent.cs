@@ -74,7 +74,7 @@ public class UILoadingComponent : UIMaster
 		}
 	}
 	/// <summary>
-	/// Runs after each forward and reverse play: the closing play clears the flag, and the opening
+	/// Runs after each forward and reverse play: the closing play clears m_isOpen, and the opening
 	/// play sets it back and closes the panel.
 	/// </summary>
 	void OnSetCurtainFinish()
